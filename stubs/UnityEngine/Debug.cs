@@ -1,0 +1,14 @@
+// Stands in for Unity's Debug (not the real engine): the log goes to standard error, so what the
+// player reads on standard output stays clean.
+using System;
+
+namespace UnityEngine
+{
+    public static class Debug
+    {
+        public static void Log(object message) { Console.Error.WriteLine(message); }
+        public static void LogWarning(object message) { Console.Error.WriteLine("Warning: " + message); }
+        public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
+        public static void LogException(Exception exception) { Console.Error.WriteLine(exception); }
+    }
+}

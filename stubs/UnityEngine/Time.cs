@@ -1,0 +1,9 @@
+// Stands in for Unity's Time (not the real engine): the host's frame step (SceneHost.Step).
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; internal set; }
+        public static float time { get; internal set; }
+    }
+}
