@@ -28,7 +28,7 @@ public class AIButton : MonoBehaviour
     /// </summary>
     public void startattack()
     {
-        if (Player.Instance.state==Player.zhuantaiputong.kongxian)
+        if (Player.Instance.state==Player.zhuantaiputong.idle)
         {
             Player.Instance.Attackobject = characterget.transform.gameObject;
             Player.Instance.state = Player.zhuantaiputong.zhangdou;
@@ -60,7 +60,7 @@ public class AIButton : MonoBehaviour
     /// </summary>
     public void starttryattack()
     {
-        if (Player.Instance.state == Player.zhuantaiputong.kongxian)
+        if (Player.Instance.state == Player.zhuantaiputong.idle)
         {
             Player.Instance.Attackobject = characterget.transform.gameObject;
             Player.Instance.state = Player.zhuantaiputong.qiecuo;

@@ -458,8 +458,7 @@ public class Award : MonoBehaviour {
 			clickmanager.Instance.talkfunction("你正冲击丹田，忽而感到丹田一热，一股热浪涌向全身，四肢百骸都浸润在暖流之中——","green");
 			clickmanager.Instance.talkfunction("你踏入炼气境界。气力+30，洞察+30，格挡+30，护体+30，最大气血+100，最大内元+200，最大体力+1","yellow");
 			clickmanager.Instance.talkfunction("混沌灵气陡然清明，除却杂质，幻化成一团仙气。","yellow");
-			// Entering Lianqi sets duan to 1; the other steps increment it.
-			Player.Instance.duan=1;
+			Player.Instance.duan+=1;
 			Player.Instance.iscanshengji=1;
 			DestroyImmediate(dantianslot.transform.GetChild(0).gameObject);
 			dantianslot.GetComponent<LingenSlot>().StoreItem(InventoryManager.Instance.GetItemById(20));
@@ -738,8 +737,7 @@ public class Award : MonoBehaviour {
             clickmanager.Instance.talkfunction("一只黑煤球忽然从天而降，落入你的手中。","yellow");
         }
         if(MissionData.Instance.missiondic["isgetgenxin2"]==0){
-            // This writes coinAmount directly, while other methods use CoinAmount.
-            Player.Instance.coinAmount+=2500;
+            Player.Instance.CoinAmount+=2500;
             clickmanager.Instance.talkfunction("云中客飘身而至——","yellow");
             clickmanager.Instance.talkfunction("云中客双手奉上2500碎灵石,和一枚先天丹药。","yellow");
             int yighong = Random.Range(146,150);

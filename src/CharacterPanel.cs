@@ -454,7 +454,7 @@ public class CharacterPanel:Inventory
         
         switch (jingjie)
         {
-            case Player.Jingjie.Fangreng: panduan = "凡人";
+            case Player.Jingjie.Fanren: panduan = "凡人";
                 break;
             case Player.Jingjie.Lianti: panduan = "炼体";
                 break;

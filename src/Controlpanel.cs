@@ -52,9 +52,9 @@ public class Controlpanel : MonoBehaviour
     //看看背包里的物品
     public void showandhidebag()
     {
-        // The bag opens only while the player is in the putong state. The alpha == 1 check comes
+        // The bag opens only while the player is in the idle state. The alpha == 1 check comes
         // second, so closing works in any state.
-        if(Bagpanel.GetComponent<CanvasGroup>().alpha == 0 && Player.Instance.state == Player.zhuantaiputong.putong)
+        if(Bagpanel.GetComponent<CanvasGroup>().alpha == 0 && Player.Instance.state == Player.zhuantaiputong.idle)
         {
             Bagpanel.GetComponent<CanvasGroup>().alpha = 1;
             Bagpanel.GetComponent<CanvasGroup>().blocksRaycasts = true;
@@ -89,7 +89,7 @@ public class Controlpanel : MonoBehaviour
     public void showandhidegongfa()
     {
         // The skills panel also opens while in the xiulian state, unlike the bag.
-        if(Gongfapanel.GetComponent<CanvasGroup>().alpha == 0 && (Player.Instance.state == Player.zhuantaiputong.putong|| Player.Instance.state == Player.zhuantaiputong.xiulian))
+        if(Gongfapanel.GetComponent<CanvasGroup>().alpha == 0 && (Player.Instance.state == Player.zhuantaiputong.idle|| Player.Instance.state == Player.zhuantaiputong.xiulian))
         {
             Gongfapanel.GetComponent<CanvasGroup>().alpha = 1;
             Gongfapanel.GetComponent<CanvasGroup>().blocksRaycasts = true;
@@ -100,7 +100,7 @@ public class Controlpanel : MonoBehaviour
             Gongfapanel.GetComponent<CanvasGroup>().blocksRaycasts= false;
             Destroy(GameObject.Find("提示信息块(Clone)"));
         }
-        else if(Gongfapanel.GetComponent<CanvasGroup>().alpha == 0&&Player.Instance.state != Player.zhuantaiputong.putong)
+        else if(Gongfapanel.GetComponent<CanvasGroup>().alpha == 0&&Player.Instance.state != Player.zhuantaiputong.idle)
         {
             clickmanager.Instance.talkfunction("你正在干别的事，没有办法查看技能。", "red");
         }

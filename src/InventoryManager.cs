@@ -1095,6 +1095,31 @@ public partial class InventoryManager : MonoBehaviour
     }
 
     /// <summary>
+    /// The one-time 天道 weakening of BaiKe.tiandao (Loadgame, flag "istiandaochengfa"): money,
+    /// spirit energy and combat experience over 10000, the most the open realms ask for, fall to
+    /// 10000.
+    /// </summary>
+    public void tiandaochengfa()
+    {
+        clickmanager.Instance.talkfunction("天道降临，审视修真者的数据。", "yellow");
+        if (Player.Instance.coinAmount > 10000)
+        {
+            clickmanager.Instance.talkfunction("天道削去了你" + (Player.Instance.coinAmount - 10000) + "的碎灵石。", "red");
+            Player.Instance.CoinAmount = 10000;
+        }
+        if (Player.Instance.lingyuan > 10000)
+        {
+            clickmanager.Instance.talkfunction("天道削去了你" + (Player.Instance.lingyuan - 10000) + "点灵气。", "red");
+            Player.Instance.lingyuan = 10000;
+        }
+        if (Player.Instance.shizhanglilian > 10000)
+        {
+            clickmanager.Instance.talkfunction("天道削去了你" + (Player.Instance.shizhanglilian - 10000) + "点实战历练。", "red");
+            Player.Instance.shizhanglilian = 10000;
+        }
+    }
+
+    /// <summary>
     /// A one-time catch-up guarded by "isgetgenxin3". It re-enables upgrading and grants item 169,
     /// then sets the flag so it never repeats for this save.
     /// </summary>

@@ -272,8 +272,8 @@ public class ItemButton : MonoBehaviour
 
     public void rulufuntion()
     {
-        //是stone
-        if (getitem.Item != null && (getitem.Item is Material) && ((Material)getitem.Item).Typeofmaterial == Material.MaterialType.stone)
+        //是herb
+        if (getitem.Item != null && (getitem.Item is Material) && ((Material)getitem.Item).Typeofmaterial == Material.MaterialType.herb)
         {
 
             //找到此物品所在格子
@@ -284,7 +284,7 @@ public class ItemButton : MonoBehaviour
             {
 
                 // Merging moves the whole stack: the clicked amount is added to the existing one
-                // and the clicked object is destroyed. For example, 3 stones already in the forge
+                // and the clicked object is destroyed. For example, 3 herbs already in the forge
                 // plus 5 clicked leaves one stack of 8 and none in the bag.
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
@@ -428,7 +428,7 @@ public class ItemButton : MonoBehaviour
     {
 
         // Both the DzForge furnace and the cuilian furnace accept only ore, while the forge above
-        // takes only stone.
+        // takes only herbs.
         if (getitem.Item != null && (getitem.Item is Material)
             && ((Material)getitem.Item).Typeofmaterial == Material.MaterialType.ore)
         {

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -296,6 +297,149 @@ public class Knapsack : Inventory
                     slotList[i].StoreItem(tempItem);
                 }
             }
+        }
+    }
+
+    /// <summary>
+    /// The player's own values as one JSON object in PlayerData.Json, the file whose presence
+    /// Controlpanel takes for a save.
+    /// </summary>
+    public void Saveplayerdata()
+    {
+        Player player = Player.Instance;
+        JObject data = new JObject();
+        data["Playername"] = player.Playername;
+        data["xingbie"] = player.xingbie;
+        data["age"] = player.age;
+        data["nian"] = player.nian;
+        data["dengji"] = player.dengji;
+        data["yanzhi"] = player.yanzhi;
+        data["myjingjie"] = player.myjingjie.ToString();
+        data["duan"] = player.duan;
+        data["currentjinjiezhi"] = player.currentjinjiezhi;
+        data["iscanshengji"] = player.iscanshengji;
+        data["maxhp"] = player.maxhp;
+        data["currenthp"] = player.currenthp;
+        data["maxneiyuan"] = player.maxneiyuan;
+        data["currentneiyuan"] = player.currentneiyuan;
+        data["attackpeed"] = player.attackpeed;
+        data["basicQili"] = player.basicQili;
+        data["basicLingdong"] = player.basicLingdong;
+        data["basicDongcha"] = player.basicDongcha;
+        data["basicHuti"] = player.basicHuti;
+        data["basicGedang"] = player.basicGedang;
+        data["basicKuangbao"] = player.basicKuangbao;
+        data["basicfuyun"] = player.basicfuyun;
+        data["basiccaiyuan"] = player.basiccaiyuan;
+        data["basicmingwu"] = player.basicmingwu;
+        data["basicwudao"] = player.basicwudao;
+        data["coinAmount"] = player.coinAmount;
+        data["lingyuan"] = player.lingyuan;
+        data["shizhanglilian"] = player.shizhanglilian;
+        data["basictili"] = player.basictili;
+        data["currentili"] = player.currentili;
+        data["basicdanyaorongliang"] = player.basicdanyaorongliang;
+        data["currentdanyaoronglang"] = player.currentdanyaoronglang;
+        data["canxianji"] = player.canxianji;
+        data["tilitime"] = player.tilitime;
+        data["yaoxiaotime"] = player.yaoxiaotime;
+        data["xianjitime"] = player.xianjitime;
+        data["idlelist"] = JArray.FromObject(player.idlelist);
+        // Positions as x, y, z, so the save does not depend on how Vector3 serializes.
+        data["currentpositon"] = new JArray(player.currentpositon.x, player.currentpositon.y, player.currentpositon.z);
+        data["beforeposition"] = new JArray(player.beforeposition.x, player.beforeposition.y, player.beforeposition.z);
+        data["currenttime"] = player.currenttime;
+
+        string filePath = Application.persistentDataPath + "/PlayerData.Json";
+        FileInfo fileInfo = new FileInfo(filePath);
+        StreamWriter sw = fileInfo.CreateText();
+        sw.WriteLine(data.ToString());
+        sw.Close();
+        sw.Dispose();
+    }
+
+    /// <summary>
+    /// Reads PlayerData.Json back into the player; the money goes through CoinAmount so the money
+    /// text shows it.
+    /// </summary>
+    public void Loadplayerdata()
+    {
+        string path = "file:///" + Application.persistentDataPath + "/PlayerData.Json";
+        WWW wwws = new WWW(path);
+        while (!wwws.isDone) { } //阻塞式等待
+        JObject data = JObject.Parse(wwws.text);
+
+        Player player = Player.Instance;
+        player.Playername = (string)data["Playername"];
+        player.xingbie = (string)data["xingbie"];
+        player.age = (int)data["age"];
+        player.nian = (int)data["nian"];
+        player.dengji = (int)data["dengji"];
+        player.yanzhi = (int)data["yanzhi"];
+        player.myjingjie = (Player.Jingjie)System.Enum.Parse(typeof(Player.Jingjie), (string)data["myjingjie"]);
+        player.duan = (int)data["duan"];
+        player.currentjinjiezhi = (int)data["currentjinjiezhi"];
+        player.iscanshengji = (int)data["iscanshengji"];
+        player.maxhp = (int)data["maxhp"];
+        player.currenthp = (int)data["currenthp"];
+        player.maxneiyuan = (int)data["maxneiyuan"];
+        player.currentneiyuan = (int)data["currentneiyuan"];
+        player.attackpeed = (float)data["attackpeed"];
+        player.basicQili = (int)data["basicQili"];
+        player.basicLingdong = (int)data["basicLingdong"];
+        player.basicDongcha = (int)data["basicDongcha"];
+        player.basicHuti = (int)data["basicHuti"];
+        player.basicGedang = (int)data["basicGedang"];
+        player.basicKuangbao = (int)data["basicKuangbao"];
+        player.basicfuyun = (int)data["basicfuyun"];
+        player.basiccaiyuan = (int)data["basiccaiyuan"];
+        player.basicmingwu = (int)data["basicmingwu"];
+        player.basicwudao = (int)data["basicwudao"];
+        player.CoinAmount = (int)data["coinAmount"];
+        player.lingyuan = (int)data["lingyuan"];
+        player.shizhanglilian = (int)data["shizhanglilian"];
+        player.basictili = (int)data["basictili"];
+        player.currentili = (int)data["currentili"];
+        player.basicdanyaorongliang = (int)data["basicdanyaorongliang"];
+        player.currentdanyaoronglang = (int)data["currentdanyaoronglang"];
+        player.canxianji = (int)data["canxianji"];
+        player.tilitime = (float)data["tilitime"];
+        player.yaoxiaotime = (float)data["yaoxiaotime"];
+        player.xianjitime = (float)data["xianjitime"];
+        player.idlelist = data["idlelist"].ToObject<List<string>>();
+        JArray position = (JArray)data["currentpositon"];
+        player.currentpositon = new Vector3((float)position[0], (float)position[1], (float)position[2]);
+        position = (JArray)data["beforeposition"];
+        player.beforeposition = new Vector3((float)position[0], (float)position[1], (float)position[2]);
+        player.currenttime = (string)data["currenttime"];
+    }
+
+    /// <summary>
+    /// The MissionData flags as one JSON object in MissionData.Json.
+    /// </summary>
+    public void Newsavemission()
+    {
+        string filePath = Application.persistentDataPath + "/MissionData.Json";
+        FileInfo fileInfo = new FileInfo(filePath);
+        StreamWriter sw = fileInfo.CreateText();
+        sw.WriteLine(JsonConvert.SerializeObject(MissionData.Instance.missiondic));
+        sw.Close();
+        sw.Dispose();
+    }
+
+    /// <summary>
+    /// Writes the saved flags over the table; a key the save does not have keeps its 0 from
+    /// MissionData.MissionSave.
+    /// </summary>
+    public void Newreadmission()
+    {
+        string path = "file:///" + Application.persistentDataPath + "/MissionData.Json";
+        WWW wwws = new WWW(path);
+        while (!wwws.isDone) { } //阻塞式等待
+        Dictionary<string, int> saved = JsonConvert.DeserializeObject<Dictionary<string, int>>(wwws.text);
+        foreach (KeyValuePair<string, int> mission in saved)
+        {
+            MissionData.Instance.missiondic[mission.Key] = mission.Value;
         }
     }
 }

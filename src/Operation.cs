@@ -968,7 +968,7 @@ public class Operation : MonoBehaviour
                 }
             case "金丹胚胎":
                 {
-                    if (Player.Instance.myjingjie >= Player.Jingjie.Jindan)
+                    if (Player.Instance.myjingjie >= Player.Jingjie.Jingdang)
                         return true;
                     else
                         return false;
@@ -982,7 +982,7 @@ public class Operation : MonoBehaviour
                 }
             case "元婴":
                 {
-                    if (Player.Instance.myjingjie >= Player.Jingjie.Shenguai)
+                    if (Player.Instance.myjingjie >= Player.Jingjie.Huasheng)
                         return true;
                     else
                         return false;

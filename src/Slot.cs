@@ -32,9 +32,8 @@ public class Slot : MonoBehaviour, IPointerDownHandler
         }
         else
         {
-            // This sets the stored amount to a fixed value. It does not add to the amount already
-            // there, and the passed item is not used.
-            transform.GetChild(0).GetComponent<ItemUI>().SetAmount(9999);
+            // Adds the one item to the amount already there; the passed item is not used.
+            transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(1);
         }
     }
    
@@ -127,7 +126,7 @@ public class Slot : MonoBehaviour, IPointerDownHandler
                 zbbuttoninstance.GetComponent<ItemButton>().zbfunciton();
         });
         }
-        else if(this.transform.GetChild(0).GetComponent<ItemUI>().Item.Type==Item.ItemType.Elixir){
+        else if(this.transform.GetChild(0).GetComponent<ItemUI>().Item.Type==Item.ItemType.Consumable){
             GameObject dqbuttoninstance1=Instantiate(itembutton);
              dqbuttoninstance1.transform.SetParent(tooltipobj.transform.GetChild(1).transform);
             dqbuttoninstance1.GetComponent<ItemButton>().getfunction(this.transform.GetChild(0).GetComponent<ItemUI>());
@@ -232,7 +231,7 @@ public class Slot : MonoBehaviour, IPointerDownHandler
             string text=this.transform.GetChild(0).GetComponent<ItemUI>().Item.GetToolTipText();
             Debug.Log(text);
         tooltipobj.GetComponent<tooltip>().showtext(text);
-        // Bag items get the furnace button. Elixirs also get a use button, which is placed after
+        // Bag items get the furnace button. Consumables also get a use button, which is placed after
         // it.
         if(this.transform.parent.name=="Allbagpart"){
             GameObject mcbuttoninstance=Instantiate(itembutton);
@@ -242,7 +241,7 @@ public class Slot : MonoBehaviour, IPointerDownHandler
             mcbuttoninstance.GetComponent<Button>().onClick.AddListener(()=>{
                 mcbuttoninstance.GetComponent<ItemButton>().rulufuntion();
         });
-        if(this.transform.GetChild(0).GetComponent<ItemUI>().Item.Type==Item.ItemType.Elixir){
+        if(this.transform.GetChild(0).GetComponent<ItemUI>().Item.Type==Item.ItemType.Consumable){
             GameObject mcbuttoninstance1=Instantiate(itembutton);
              mcbuttoninstance1.transform.SetParent(tooltipobj.transform.GetChild(1).transform);
             mcbuttoninstance1.GetComponent<ItemButton>().getfunction(this.transform.GetChild(0).GetComponent<ItemUI>());

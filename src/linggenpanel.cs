@@ -134,7 +134,7 @@ public class linggenpanel:Inventory
         if (slotfordantian.transform.childCount > 0)
         {
             ItemUI itemUI = slotfordantian.transform.GetChild(0).GetComponent<ItemUI>();
-            if (Player.Instance.myjingjie == Player.Jingjie.FanRen)
+            if (Player.Instance.myjingjie == Player.Jingjie.Fanren)
             {
                 if (itemUI.Item.Name == "一口浊气")
                 {
