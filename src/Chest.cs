@@ -37,7 +37,8 @@ public class Chest : Inventory
         foreach (Slot slot in chestslotlist)
         {
             // Searches chestslotlist, while save and load use slotList.
-            if (slot.transform.childCount >= 1 && slot.GetItemId() == item.ID && !slot.IsFilled())
+            // Items, materials and seeds are numbered apart, so the type is compared too.
+            if (slot.transform.childCount >= 1 && slot.GetItemId() == item.ID && slot.GetItemType() == item.Type && !slot.IsFilled())
             {
                 return slot;
             }

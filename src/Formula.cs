@@ -6,24 +6,6 @@ using System.Collections.Generic;
 /// </summary>
 public class Formula
 {
-    public int Item1ID
-    {
-        get;
-        private set;
-    }
-
-    public int Item2ID
-    {
-        get;
-        private set;
-    }
-
-    public int Item3ID
-    {
-        get;
-        private set;
-    }
-
     public int ResID
     {
         get;
@@ -43,13 +25,10 @@ public class Formula
         int item3ID,
         int resID)
     {
-        Item1ID = item1ID;
-        Item2ID = item2ID;
-        Item3ID = item3ID;
         ResID = resID;
-        needIdList.Add(Item1ID);
-        needIdList.Add(Item2ID);
-        needIdList.Add(Item3ID);
+        needIdList.Add(item1ID);
+        needIdList.Add(item2ID);
+        needIdList.Add(item3ID);
     }
 
     /// <summary>

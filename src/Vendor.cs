@@ -30,11 +30,6 @@ public class Vendor : Inventory
         }
     }
 
-    public override void Start()
-    {
-        base.Start();
-    }
-
     /// <summary>
     /// Good i goes on shelf i, unless that shelf still holds it (a shop saved while open).
     /// </summary>
