@@ -29,12 +29,6 @@ public class Session
     /// <summary>What the player reads once the scene has loaded and run its first frame.</summary>
     public string Opening { get; private set; }
 
-    /// <summary>The scene this session built (its named objects and prefabs).</summary>
-    public SceneBuilder Scene
-    {
-        get { return scene; }
-    }
-
     public static Session Open(string dataDir, int? seed)
     {
         SceneHost.Clear();
@@ -211,7 +205,14 @@ public class Session
                 count++;
                 if (count == n)
                 {
-                    button.onClick.Invoke();
+                    try
+                    {
+                        button.onClick.Invoke();
+                    }
+                    catch (Exception e)
+                    {
+                        Console.Error.WriteLine(e);
+                    }
                     return;
                 }
             }

@@ -555,6 +555,7 @@ public class clickmanager : MonoBehaviour {
 					Themaplooklike.GetComponent<Text>().text=string.Format("{2}-----{0}\n{1}", place.name,InventoryManager.Instance.returndescription(place.name),Themainmap.text);
 				
 				player.transform.position = new Vector3(place.transform.position.x,place.transform.position.y,player.transform.position.z);
+				player.GetComponent<Player>().currentpositon=player.transform.position;
 		}
         else
         {

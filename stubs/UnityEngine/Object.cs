@@ -62,17 +62,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object
         {
-            return Copy(original, null, null, null);
+            return Copy(original, null, null);
         }
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return Copy(original, position, rotation, null);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Copy(original, null, null, parent);
+            return Copy(original, position, rotation);
         }
 
         public static void Destroy(Object obj)
@@ -91,22 +86,15 @@ namespace UnityEngine
             }
         }
 
-        private static T Copy<T>(T original, Vector3? position, Quaternion? rotation, Transform parent) where T : Object
+        private static T Copy<T>(T original, Vector3? position, Quaternion? rotation) where T : Object
         {
             GameObject source = original as GameObject ?? (original as Component).gameObject;
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             var clones = new List<Component>();
             GameObject copy = CopyTree(source, map, clones);
             copy.name = source.name + "(Clone)";
-            if (parent != null)
-            {
-                copy.transform.SetParent(parent, false);
-            }
-            else
-            {
-                copy.transform.localPosition = position ?? source.transform.position;
-                copy.transform.rotation = rotation ?? source.transform.rotation;
-            }
+            copy.transform.localPosition = position ?? source.transform.position;
+            copy.transform.rotation = rotation ?? source.transform.rotation;
             foreach (Component c in clones)
             {
                 Remap(c, map);

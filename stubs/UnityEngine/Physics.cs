@@ -17,10 +17,6 @@ namespace UnityEngine
     {
     }
 
-    public class BoxCollider2D : Collider2D
-    {
-    }
-
     public struct Ray
     {
         public Vector3 origin;
@@ -36,27 +32,15 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
-
-        public Transform transform
-        {
-            get { return collider == null ? null : collider.transform; }
-        }
     }
 
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
 
         public Transform transform
         {
             get { return collider == null ? null : collider.transform; }
-        }
-
-        public static implicit operator bool(RaycastHit2D hit)
-        {
-            return hit.collider != null;
         }
     }
 
@@ -64,7 +48,7 @@ namespace UnityEngine
     {
         public static bool Raycast(Ray ray, out RaycastHit hit)
         {
-            hit = new RaycastHit { collider = Nearest<Collider>(ray.origin), point = ray.origin };
+            hit = new RaycastHit { collider = Nearest<Collider>(ray.origin) };
             return hit.collider != null;
         }
 
@@ -97,7 +81,7 @@ namespace UnityEngine
     {
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
         {
-            return new RaycastHit2D { collider = Physics.Nearest<Collider2D>(origin), point = origin };
+            return new RaycastHit2D { collider = Physics.Nearest<Collider2D>(origin) };
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stands in for Unity's Random (not the real engine): Range(int) excludes max, Range(float)
-// includes it, InitState(seed) makes the rolls repeatable.
+// Stands in for Unity's Random (not the real engine): Range(int) excludes max,
+// InitState(seed) makes the rolls repeatable.
 namespace UnityEngine
 {
     public static class Random
@@ -14,11 +14,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : rng.Next(min, max);
-        }
-
-        public static float Range(float min, float max)
-        {
-            return min + (max - min) * (rng.Next(0, 1 << 24) / (float)((1 << 24) - 1));
         }
     }
 }

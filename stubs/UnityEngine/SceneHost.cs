@@ -41,7 +41,6 @@ namespace UnityEngine
         public static void Step(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             Input.mouseDown = click.HasValue;
             if (click.HasValue)
             {

@@ -9,10 +9,6 @@ namespace UnityEngine.UI
         public string text = "";
     }
 
-    public class Image : MonoBehaviour
-    {
-    }
-
     public class Button : MonoBehaviour
     {
         public class ButtonClickedEvent : UnityEvent
