@@ -361,11 +361,8 @@ public class Player : MonoBehaviour
     public void movetomaowu()
     {
         clickmanager.Instance.movetoaplace(maowu);
-        currentpositon = transform.position;
     }
 
-    // The player's side of fights, and death. The blows after the first ones are timed by the
-    // CharacterUI of each character in the fight.
     /// <summary>
     /// The data row of the character last chosen through AIButton.getmonster.
     /// </summary>
