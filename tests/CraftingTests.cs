@@ -75,6 +75,17 @@ public class CraftingTests
     }
 
     [Fact]
+    public void AnItemPutAfterARefusalTakesItsOwnTooltipAlong()
+    {
+        Session s = WithMaterials(60, 60);
+        s.Do("call Controlpanel.showandhidecuilian");
+        Assert.Contains("这个不能放入淬炼炉。", Put(s, "一口浊气", "放入"));
+        Put(s, "碎空宝石", "放入");
+        Assert.Contains("? no button 放入", s.Do("press 放入"));
+        Assert.Equal("碎空宝石\n2", s.Do("show cuilianmodel"));
+    }
+
+        [Fact]
     public void OfferingCallsMonstersOnceAMonth()
     {
         Session s = WithMaterials(8, 8);

@@ -37,9 +37,11 @@ namespace UnityEngine
             go.prefab = true;
         }
 
-        // One frame: pending Starts, Update, FixedUpdate, then the frame's Destroys.
+        // One frame: the Destroys queued since the last one (as Unity ends the input's frame), pending
+        // Starts, Update, FixedUpdate, then the frame's Destroys.
         public static void Step(float deltaTime)
         {
+            DestroyQueued();
             Time.deltaTime = deltaTime;
             Input.mouseDown = click.HasValue;
             if (click.HasValue)
@@ -71,12 +73,18 @@ namespace UnityEngine
                     }
                 }
             }
+            DestroyQueued();
+            Input.mouseDown = false;
+        }
+
+        // What was destroyed since the last frame's end, by the host's input or this frame's scripts.
+        private static void DestroyQueued()
+        {
             foreach (Object o in destroyQueue.ToArray())
             {
                 DestroyNow(o);
             }
             destroyQueue.Clear();
-            Input.mouseDown = false;
         }
 
         // A left click at that point: Input.mousePosition, and GetMouseButtonDown(0) for the next Step.
