@@ -326,11 +326,25 @@ public class Session
         foreach (GameObject g in Subtree(go, true))
         {
             Text t = g.GetComponent<Text>();
-            if (t != null && !string.IsNullOrEmpty(t.text))
+            if (t != null && !string.IsNullOrEmpty(t.text) && !UnderClosedPanel(g))
             {
                 output.AddRange(Lines(t.text));
             }
         }
+    }
+
+    // The scripts close a panel by its CanvasGroup's alpha: a player sees nothing under one at 0.
+    static bool UnderClosedPanel(GameObject g)
+    {
+        for (Transform t = g.transform; t != null; t = t.parent)
+        {
+            CanvasGroup group = t.GetComponent<CanvasGroup>();
+            if (group != null && group.alpha == 0)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     // ---- frames and what the player reads ----

@@ -37,6 +37,7 @@ public class ActivityTests
         string paid = session.Do("call Operation.stopidle");
         Assert.Contains("你总共工作了3次", paid);
         Assert.True(Player.Instance.coinAmount > coins);
+        session.Do("call Controlpanel.showandhidebag");
         Assert.Equal(Player.Instance.coinAmount.ToString(), session.Do("show moneypart"));
         Assert.Contains("你手头没有做任何事", session.Do("call Operation.stopidle"));
     }

@@ -65,7 +65,8 @@ public class BagTests
     {
         Session s = Play.NewGame();
         s.Run("call Knapsack.StoreItem 28", "call Knapsack.StoreItem 29", "call Knapsack.StoreItem 186",
-            "call Knapsack.StoreItem 185", "call Knapsack.StoreItem 186", "call Controlpanel.showandhidebag");
+            "call Knapsack.StoreItem 185", "call Knapsack.StoreItem 186", "call Controlpanel.showandhidebag",
+            "call Controlpanel.showandhideState");
         int before = Power(s);
         Tap(s, "木剑");
         s.Do("press 装备");
@@ -89,13 +90,13 @@ public class BagTests
         Assert.Equal(1f, GameObject.Find("ChestPanel1").GetComponent<CanvasGroup>().alpha);
         s.Do("press 灵空戒指");
         Assert.Equal(1f, GameObject.Find("ChestPanel").GetComponent<CanvasGroup>().alpha);
-        s.Run("call Controlpanel.showandhidebag", "call Controlpanel.showandhideState");
+        s.Do("call Controlpanel.showandhidebag");
         Assert.Equal("柴刀\n黑煤球\n乾坤袋\n灵空戒指", s.Do("show equipslots"));
         Assert.Contains("模模糊糊", s.Do("show desrongmao"));
         s.Do("tap equipslots 10");
         s.Do("press 卸下");
         Assert.Equal("黑煤球\n乾坤袋\n灵空戒指", s.Do("show equipslots"));
-        Assert.Contains("柴刀", s.Do("show Allbagpart"));
+        Assert.Contains("柴刀", s.Run("call Controlpanel.showandhidebag", "show Allbagpart"));
     }
 
     [Fact]
@@ -121,7 +122,7 @@ public class BagTests
         }
         Assert.Contains("你的药效值为0，不能再嗑药了。", s.Do("press 使用"));
         Assert.Contains("强力丹\n1", s.Do("show Allbagpart"));
-        Assert.Contains("药效:0/10", s.Do("show updatestate"));
+        Assert.Contains("药效:0/10", s.Run("call Controlpanel.showandhideState", "show updatestate"));
     }
 
     [Fact]
@@ -140,7 +141,7 @@ public class BagTests
         Assert.Contains("新手头巾", s.Do("show Allbagpart"));
         Tap(s, "显颜丹");
         s.Do("press 使用");
-        Assert.DoesNotContain("模模糊糊", s.Do("show desrongmao"));
+        Assert.DoesNotContain("模模糊糊", s.Run("call Controlpanel.showandhideState", "show desrongmao"));
         Tap(s, "腐骨丹");
         Assert.Contains("你气血耗尽，倒在了地上。", s.Do("press 使用"));
         Assert.Contains("<濒死>", s.Do("show idletextplayer"));

@@ -45,7 +45,7 @@ public class FightTests
         session.Run("click -3 5", "click -2 5", "click -1 5", "click 0 5", "click 1 5", "click 2 5", "click 3 5",
             "click 4 5", "click 5 5", "call CharacterUI.ontouch@铁傀儡", "press 切磋");
         Assert.Contains("你败给了铁傀儡。", WaitFor(session, "你败给了", 120));
-        Assert.Contains("气血:1/", session.Do("show updatestate"));
+        Assert.Contains("气血:1/", session.Run("call Controlpanel.showandhideState", "show updatestate"));
         Assert.Contains("你来到了茶楼。", session.Do("click 5 5"));
     }
 

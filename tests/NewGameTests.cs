@@ -29,6 +29,7 @@ public class NewGameTests
         Assert.StartsWith("李逍遥逍遥<凡人一层>", session.Do("show Playerinformation"));
         Assert.Equal(70, Player.Instance.basicQili + Player.Instance.basicLingdong + Player.Instance.basicDongcha
             + Player.Instance.basicKuangbao + Player.Instance.basicHuti + Player.Instance.basicGedang);
+        session.Run("call Controlpanel.showandhidechest", "call Controlpanel.showandhidebag");
         Assert.StartsWith("一口浊气", session.Do("show Allbagpart"));
         Assert.Contains("干粮", session.Do("show chestmodel"));
     }

@@ -28,6 +28,7 @@ public class NpcTests
     {
         Session session = Play.NewGame();
         Assert.Contains("你得到", session.Do("call Award.firstgetmoney"));
+        session.Do("call Controlpanel.showandhidebag");
         Assert.NotEqual("2500", session.Do("show moneypart"));
         Assert.DoesNotContain("盘缠", session.Do("call Award.firstgetmoney"));
 
@@ -60,7 +61,7 @@ public class NpcTests
         Assert.Contains("你找到一本王八心法", session.Do("call Award.isfindbody"));
         Assert.Contains("这不过剩余一堆枯骨", session.Do("call Award.isfindbody"));
 
-        string bag = session.Run("call Controlpanel.showandhidebag", "show Allbagpart");
+        string bag = session.Do("show Allbagpart");
         foreach (string item in new[] { "小锤子", "杀猪刀法残页", "显颜丹", "黄泥宝宝", "王八心法", "混沌灵气" })
         {
             Assert.Contains(item, bag);

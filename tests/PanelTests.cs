@@ -79,6 +79,7 @@ public class PanelTests
             "liandan", "debuff", "baojilv", "dengji", "yaoxiao", "yanzhi", "chognwu", "fuben", "xianji", "youshen",
             "fabao", "cuilian", "shengjie", "tiandao" };
         var shown = new HashSet<string>();
+        s.Do("call Controlpanel.showandhideBaike");
         foreach (string entry in entries)
         {
             s.Do("call BaiKe." + entry);

@@ -60,7 +60,7 @@ public class RealmTests
         session.Do("press 感悟");
         Assert.Equal(9, player.duan);
         Assert.Equal(0, player.currentjinjiezhi);
-        Assert.Contains("凡人十层(0/200(停滞))", session.Do("show updatestate"));
+        Assert.Contains("凡人十层(0/200(停滞))", session.Run("call Controlpanel.showandhideState", "show updatestate"));
 
         Assert.Contains("突破炼体需要气血值到达300，残留灵气500点。", session.Do("press 升阶"));
         player.maxhp = 300;
@@ -79,7 +79,9 @@ public class RealmTests
         Assert.Contains("你踏入炼体境界", broke);
         Assert.Equal(Player.Jingjie.Lianti, player.myjingjie);
         Assert.Contains("炼体一层", session.Do("show updatestate"));
+        session.Do("call Controlpanel.showandhidelinggen");
         Assert.Equal("混沌灵气", session.Do("show linggenslots"));
+        session.Do("call Controlpanel.showandhidelinggen");
 
         player.duan = 19;
         player.basicQili = player.basicLingdong = player.basicDongcha = 100;

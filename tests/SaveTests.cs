@@ -12,11 +12,11 @@ public class SaveTests
         Assert.Contains("[提示] 没有保存记录。", Play.Open(1, dataDir).Do("call Controlpanel.showandhidestartpanelforload"));
 
         Session first = Play.NewGame(1, dataDir);
-        first.Run("click -2 4", "call MapitemUI.ontouch@破箱子", "press 打开", "tap chestmodel 0", "press 取回",
-            "call Controlpanel.showandhidechest");
+        first.Run("click -2 4", "call MapitemUI.ontouch@破箱子", "press 打开", "tap chestmodel 0", "press 取回");
         Assert.Contains("你朝老婆婆问好", first.Do("call Award.firstgetmoney"));
         Player.Instance.lingyuan = 12000;
         Assert.Contains("储存完毕!", first.Do("call InventoryManager.Savegame"));
+        first.Do("call Controlpanel.showandhidebag");
         string bag = first.Do("show Allbagpart");
         string money = first.Do("show moneypart");
         string chest = first.Do("show chestmodel");
@@ -29,6 +29,7 @@ public class SaveTests
         Assert.Contains("你获得了一个灵气礼包。", loaded);
         Assert.Equal(10000, Player.Instance.lingyuan);
         Assert.StartsWith("李逍遥<凡人一层>", second.Do("show Playerinformation"));
+        second.Run("call Controlpanel.showandhidechest", "call Controlpanel.showandhidebag");
         Assert.Equal(money, second.Do("show moneypart"));
         Assert.Equal(bag + "\n灵气礼包", second.Do("show Allbagpart"));
         Assert.Equal(chest, second.Do("show chestmodel"));

@@ -1,3 +1,4 @@
+using UnityEngine;
 using Xunit;
 
 /// <summary>Job 11: the shop.</summary>
@@ -10,7 +11,7 @@ public class ShopTests
         s.Run("call Controlpanel.showandhideshangren", "tap AllvenderSlot 0");
         Assert.Contains("你的碎灵石不够，买不起干粮。", s.Do("press 购买"));
         s.Do("call Controlpanel.showandhideshangren");
-        Assert.Equal(string.Empty, s.Do("show AllvenderSlot"));
+        Assert.Empty(GameObject.Find("AllvenderSlot").GetComponentsInChildren<ItemUI>());
 
         s = Play.NewGame();
         s.Do("call Controlpanel.showandhideshangren");

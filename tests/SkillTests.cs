@@ -36,11 +36,11 @@ public class SkillTests
         session.Do("call InventoryManager.Savegame");
 
         Session loaded = Play.Open(1, dataDir);
-        loaded.Do("call Controlpanel.showandhidestartpanelforload");
+        loaded.Run("call Controlpanel.showandhidestartpanelforload", "call Controlpanel.showandhidegongfa");
         Assert.Equal("王八心法", loaded.Do("show skillequipslots"));
         Assert.Equal("气贯长虹\n吐纳\n疗伤", loaded.Do("show 技能模块"));
 
-        loaded.Run("call Controlpanel.showandhidegongfa", "tap skillequipslots 0");
+        loaded.Do("tap skillequipslots 0");
         Assert.Contains("卸下\n修炼", loaded.Do("show 提示信息块(Clone)"));
         loaded.Do("press 卸下");
         Assert.Equal(string.Empty, loaded.Do("show 技能模块"));
