@@ -24,7 +24,7 @@ public class CraftingTests
     [Fact]
     public void AlchemyAndForgeMakeTheirRecipesAndGiveThemBack()
     {
-        Session s = WithMaterials(7, 15, 16, 66, 14, 67);
+        Session s = WithMaterials(7, 15, 16, 66, 14, 67, 11, 6);
         s.Run("call Skillpanel.StoreSkill 炼丹术", "call Skillpanel.StoreSkill 锻造术",
             "call Knapsack.StoreItem 176", "call Knapsack.StoreItem 175", "call Controlpanel.showandhidebag");
         Put(s, "丹炉盖", "装备");
@@ -43,7 +43,13 @@ public class CraftingTests
         Put(s, "黄泥之灵", "熔炼");
         s.Do("call DzForge.ForgeItem");
         Assert.Equal("青茅道剑", s.Do("show duanzaomodel"));
-        s.Run("tap duanzaomodel 3", "press 取回");
+        s.Run("tap duanzaomodel 3", "press 取回", "call Knapsack.StoreMaterial 66");
+        // A recipe of 狗皮图纸.
+        Put(s, "武器锻造书", "熔炼");
+        Put(s, "狗牙", "熔炼");
+        Put(s, "铜矿石", "熔炼");
+        s.Do("call DzForge.ForgeItem");
+        Assert.Equal("狗牙大棒", s.Do("show duanzaomodel"));
         string bag = s.Do("show Allbagpart");
         Assert.Contains("接命丹\n1", bag);
         Assert.Contains("青茅道剑", bag);
