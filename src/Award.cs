@@ -252,7 +252,7 @@ public class Award : MonoBehaviour {
 				}
 			}else if(shili==3){
 				if(MissionData.Instance.missiondic["isfindqinghe"]==0){
-					clickmanager.Instance.talkfunction("你发现了青河溪！","yelow");
+					clickmanager.Instance.talkfunction("你发现了青河溪！","yellow");
 					MissionData.Instance.missiondic["isfindqinghe"]=1;
 				}else{
 					clickmanager.Instance.talkfunction("你到达了青河溪，可惜你早就发现了这里。","yellow");

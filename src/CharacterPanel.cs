@@ -601,16 +601,15 @@ public class CharacterPanel:Inventory
         // frame.
         while (!www.isDone){}
         loadString=www.text;
-        string[] parts = loadString.Split(new char[] { '-' });
+        string[] parts = Item.SplitRecords(loadString);
         // The final piece after the last "-" is skipped. Piece i is stored into slotList[i], so
-        // the order and count of slots must match what was saved. The JSON must contain no "-" or
-        // "*", or the split breaks it apart.
+        // the order and count of slots must match what was saved.
         for (int i = 0; i < parts.Length - 1; i++)
         {
             string part = parts[i];
             if (part != "x")
             {
-                string[] itemParts = part.Split(new char[] { '*' });
+                string[] itemParts = part.Split(new char[] { '*' }, 3);
                 int type = int.Parse(itemParts[0]);
                 int amount = int.Parse(itemParts[1]);
                 string jsonString = itemParts[2];

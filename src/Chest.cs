@@ -65,7 +65,7 @@ public class Chest : Inventory
 
     /// <summary>
     /// Writes one "type*amount*json-" record per slot, or "x-" when empty, so slot positions
-    /// survive a reload; JSON containing '-' or '*' breaks reading.
+    /// survive a reload.
     /// </summary>
     public void SaveInventory()
     {
@@ -152,12 +152,12 @@ public class Chest : Inventory
 
         rdStr = wwws.text;
 
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         // Skips the last split element, which is the newline after the trailing '-'.
         for (int i = 0; i < invStr.Length - 1; i++)
         {
-            string[] str = invStr[i].Split('*');
+            string[] str = invStr[i].Split('*', 3);
             if (invStr[i] != "x")
             {
                 int type = int.Parse(str[0]);

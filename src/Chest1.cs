@@ -64,8 +64,7 @@ public class Chest1 : Inventory
     }
 
     /// <summary>
-    /// One "type*amount*json-" or "x-" record per slot in order; JSON containing '-' or '*' breaks
-    /// reading.
+    /// One "type*amount*json-" or "x-" record per slot in order.
     /// </summary>
     public void SaveInventory()
     {
@@ -151,12 +150,12 @@ public class Chest1 : Inventory
 
         rdStr = wwws.text;
 
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         // Skips the last element, the newline after the final '-'.
         for (int i = 0; i < invStr.Length - 1; i++)
         {
-            string[] str = invStr[i].Split('*');
+            string[] str = invStr[i].Split('*', 3);
             if (invStr[i] != "x")
             {
                 int type = int.Parse(str[0]);

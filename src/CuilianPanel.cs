@@ -180,8 +180,6 @@ public class CuilianPanel : Inventory
             if (slot.transform.childCount > 0)
             {
                 ItemUI itemUI = slot.transform.GetChild(0).GetComponent<ItemUI>();
-                // The JSON itself must contain neither '-' nor '*', since LoadInventory splits the
-                // text on those characters.
                 string serializedItem = JsonConvert.SerializeObject(itemUI.Item);
 
                 // The type number picks the concrete class LoadInventory deserializes into; a type
@@ -264,11 +262,11 @@ public class CuilianPanel : Inventory
 
         // The save ends with a trailing "-" and a newline, so the last split element is only the
         // newline; the loop below stops short of it.
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         for (int i = 0; i < invStr.Length - 1; i++)
         {
-            string[] str = invStr[i].Split('*');
+            string[] str = invStr[i].Split('*', 3);
             // Splitting an "x" record yields a single element, so str[1] and str[2] are read only
             // in the other branch.
             if (invStr[i] != "x")

@@ -24,13 +24,17 @@ public class Dataforshijingshu : MonoBehaviour
 
 
     /// <summary>
-    /// The statue pays out at most three times. Each payment takes one coin with no check on the
-    /// balance, then calls awardshuxing with a value in 1..5 and one in 5..9, since Range on ints
+    /// The statue pays out at most three times. Each payment takes one coin, refused with none
+    /// left, then calls awardshuxing with a value in 1..5 and one in 5..9, since Range on ints
     /// excludes the upper bound.
     /// </summary>
     public void givemoneytome()
     {
-        if (geiqiantime != 0)
+        if (geiqiantime != 0 && Player.Instance.CoinAmount < 1)
+        {
+            clickmanager.Instance.talkfunction("你的碎灵石不够。", "red");
+        }
+        else if (geiqiantime != 0)
         {
             Player.Instance.CoinAmount -= 1;
             

@@ -160,7 +160,7 @@ public class DzForge : Inventory
 
     /// <summary>
     /// One record per slot in order, "type*amount*json-" or "x-". An unlisted type writes nothing
-    /// and shifts later slots on load; the JSON must avoid '-' and '*'.
+    /// and shifts later slots on load.
     /// </summary>
     public void SaveInventory()
     {
@@ -246,10 +246,10 @@ public class DzForge : Inventory
             }
         }
         json = www.text;
-        string[] array = json.Split('-');
+        string[] array = Item.SplitRecords(json);
         for (int i = 0; i < array.Length - 1; i++)
         {
-            string[] arrayItem = array[i].Split('*');
+            string[] arrayItem = array[i].Split('*', 3);
             if (array[i] != "x")
             {
                 int type = int.Parse(arrayItem[0]);

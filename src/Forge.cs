@@ -161,8 +161,7 @@ public class Forge : Inventory
 
     /// <summary>
     /// Writes one record per slot in slot order: "type*amount*json-", or "x-" for an empty slot.
-    /// Types outside the switch write nothing, which shifts every later slot on load. The written
-    /// text must contain no '-' or '*', since load splits on them.
+    /// Types outside the switch write nothing, which shifts every later slot on load.
     /// </summary>
     public void SaveInventory()
     {
@@ -249,11 +248,11 @@ public class Forge : Inventory
             }
         }
         json = www.text;
-        string[] array = json.Split('-');
+        string[] array = Item.SplitRecords(json);
         // The last piece after the final '-' holds only the trailing newline, so it is skipped.
         for (int i = 0; i < array.Length - 1; i++)
         {
-            string[] arrayItem = array[i].Split('*');
+            string[] arrayItem = array[i].Split('*', 3);
             if (array[i] != "x")
             {
                 int type = int.Parse(arrayItem[0]);

@@ -21,8 +21,7 @@ public class GetfromChest : MonoBehaviour
     public int money;
     private bool haveopen = false;
     /// <summary>
-    /// Holds at most 5 rolled ids, with -1 marking an empty slot. If itemarry has more than 5
-    /// entries and more than 5 of them hit, m runs past the end and throws.
+    /// Holds at most 5 rolled ids, with -1 marking an empty slot; hits past the fifth are dropped.
     /// </summary>
     private int[] getitemarry=new int[] {-1,-1,-1,-1,-1};
     private void Start()
@@ -37,7 +36,7 @@ public class GetfromChest : MonoBehaviour
         {
             // Range(1, 6) with int arguments returns 1–5, so each item has a 1 in 5 chance.
             int a=UnityEngine.Random.Range(1, 6);
-            if (a == 1)
+            if (a == 1 && m < getitemarry.Length)
             {
                 getitemarry[m] = itemarry[i];
                 m++;

@@ -177,10 +177,10 @@ public class  HechengPanel: Inventory
             }
         }
         json = www.text;
-        string[] array = json.Split('-');
+        string[] array = Item.SplitRecords(json);
         for (int i = 0; i < array.Length - 1; i++)
         {
-            string[] arrayItem = array[i].Split('*');
+            string[] arrayItem = array[i].Split('*', 3);
             if (array[i] != "x")
             {
                 int type = int.Parse(arrayItem[0]);

@@ -800,7 +800,7 @@ public partial class InventoryManager : MonoBehaviour
             {
                 count = (int)(0.006f * count);
             }
-            if (count < 960)
+            else if (count < 960)
             {
                 count = (int)(0.005f * count);
             }
@@ -823,7 +823,7 @@ public partial class InventoryManager : MonoBehaviour
             {
                 count = (int)(0.006f * count);
             }
-            if (count < 960)
+            else if (count < 960)
             {
                 count = (int)(0.005f * count);
             }
@@ -846,7 +846,7 @@ public partial class InventoryManager : MonoBehaviour
             {
                 count = (int)(0.006f * count);
             }
-            if (count < 960)
+            else if (count < 960)
             {
                 count = (int)(0.005f * count);
             }
@@ -869,7 +869,7 @@ public partial class InventoryManager : MonoBehaviour
             {
                 count = (int)(0.006f * count);
             }
-            if (count < 960)
+            else if (count < 960)
             {
                 count = (int)(0.005f * count);
             }

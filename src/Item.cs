@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Base of every item kind. The properties below are what the saves write with
 /// JsonConvert.SerializeObject and read back into the subclasses, so each has a public setter.
@@ -91,5 +93,52 @@ public class Item
         }
         string text = string.Format("<color={0}>{1}</color>\n<color=yellow>{2}</color>\n<color=green>购买价格:{3}\t\t出售价格:{4}</color>", color, Name, Description, BuyPrice, SellPrice);
         return text;
+    }
+
+    /// <summary>
+    /// Splits a panel's save text into its records ("x", or "type*amount*json"), each ended by a
+    /// '-' that stands outside the item's JSON, so a '-' inside it (a negative number, a hyphen in
+    /// a text) stays in its record. The last piece is what follows the final '-'.
+    /// </summary>
+    public static string[] SplitRecords(string save)
+    {
+        List<string> records = new List<string>();
+        int start = 0;
+        int depth = 0;
+        bool inString = false;
+        for (int i = 0; i < save.Length; i++)
+        {
+            char c = save[i];
+            if (inString)
+            {
+                if (c == '\\')
+                {
+                    i++;
+                }
+                else if (c == '"')
+                {
+                    inString = false;
+                }
+            }
+            else if (c == '"')
+            {
+                inString = true;
+            }
+            else if (c == '{')
+            {
+                depth++;
+            }
+            else if (c == '}')
+            {
+                depth--;
+            }
+            else if (c == '-' && depth == 0)
+            {
+                records.Add(save.Substring(start, i - start));
+                start = i + 1;
+            }
+        }
+        records.Add(save.Substring(start));
+        return records.ToArray();
     }
 }

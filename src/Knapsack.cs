@@ -85,6 +85,11 @@ public class Knapsack : Inventory
     /// </summary>
     public void reclearbag()
     {
+        // A full bag has no gap to close.
+        if (FindEmptySlotinbag() == null)
+        {
+            return;
+        }
         baglist = new List<GameObject> { };
         foreach (Slot slot in slotList)
         {
@@ -96,9 +101,8 @@ public class Knapsack : Inventory
         foreach (GameObject item in baglist)
         {
             Debug.Log(item.name);
-            // There is always an empty slot here: during a move the item's own slot still counts
-            // as occupied, and the slots filled so far plus the remaining items never outnumber
-            // the slots.
+            // There is always an empty slot here: the bag had one, and each move keeps the number
+            // of occupied slots.
             item.transform.SetParent(FindEmptySlotinbag().transform);
             item.transform.localPosition = Vector3.zero;
         }
@@ -143,8 +147,7 @@ public class Knapsack : Inventory
     }
 
     /// <summary>
-    /// One "type*amount*json-" or "x-" record per slot, in order; JSON containing '-' or '*' breaks
-    /// reading.
+    /// One "type*amount*json-" or "x-" record per slot, in order.
     /// </summary>
     public void SaveInventory()
     {
@@ -230,12 +233,12 @@ public class Knapsack : Inventory
 
         rdStr = wwws.text;
 
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         // Skips the last element, the newline after the final '-'.
         for (int i = 0; i < invStr.Length - 1; i++)
         {
-            string[] str = invStr[i].Split('*');
+            string[] str = invStr[i].Split('*', 3);
             if (invStr[i] != "x")
             {
                 int type = int.Parse(str[0]);

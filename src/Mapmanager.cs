@@ -29,8 +29,12 @@ public class Mapmanager : MonoBehaviour
     //传送到map
     public void tomap(string mapname)
     {
-        // Stamina is deducted before anything else, so a failed entry with zero stamina costs
-        // nothing.
+        // A map already under position is kept and no second one is entered. Stamina is deducted
+        // before the map is made, so a failed entry with zero stamina costs nothing.
+        if (position.transform.childCount > 0)
+        {
+            return;
+        }
         if(reducetili()==true)
         {
             Player.Instance.isinfuben = true;
@@ -81,14 +85,6 @@ public class Mapmanager : MonoBehaviour
 
                     break;
 
-            }
-            // If a map already sits under position, the new map and button are destroyed, but the
-            // stamina is already spent. Destroy takes effect at the end of the frame, so the
-            // reparenting below still runs on the doomed map.
-            if (position.transform.childCount > 0)
-            {
-                Destroy(map);
-                Destroy(leftbutton);
             }
             map.transform.SetParent(position.transform);
             // The return position is captured before the player is teleported to the fixed dungeon

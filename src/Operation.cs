@@ -300,6 +300,7 @@ public class Operation : MonoBehaviour
                         // it keeps climbing past 10 and this branch is not entered again.
                         MissionData.Instance.missiondic["advantruetime"] = 0;
                         clickmanager.Instance.talkfunction("消耗了一份干粮。", "red");
+                        break;
                     }
                 }
 

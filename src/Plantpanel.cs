@@ -45,8 +45,7 @@ public class Plantpanel : Inventory
     }
 
     /// <summary>
-    /// One "type*amount*json-" or "x-" record per slot keeps slot positions; JSON containing '-' or
-    /// '*' breaks reading.
+    /// One "type*amount*json-" or "x-" record per slot keeps slot positions.
     /// </summary>
     public void SaveInventory()
     {
@@ -132,12 +131,12 @@ public class Plantpanel : Inventory
 
         rdStr = wwws.text;
 
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         // Skips the last element, the newline after the final '-'.
         for (int i = 0; i < invStr.Length - 1; i++)
         {
-            string[] str = invStr[i].Split('*');
+            string[] str = invStr[i].Split('*', 3);
             if (invStr[i] != "x")
             {
                 int type = int.Parse(str[0]);

@@ -250,7 +250,7 @@ public class Skillpanel : MonoBehaviour
 
     /// <summary>
     /// One "5*1*json-" record per slot or "x-" when empty, learned slots first, then the equipped
-    /// ones; JSON containing '-' or '*' breaks reading.
+    /// ones.
     /// </summary>
     public void SaveInventorySkill()
     {
@@ -299,14 +299,14 @@ public class Skillpanel : MonoBehaviour
 
         rdStr = wwws.text;
 
-        string[] invStr = rdStr.Split('-');
+        string[] invStr = Item.SplitRecords(rdStr);
 
         // Skips the last element, the newline after the final '-'.
         for (int i = 0; i < invStr.Length - 1; i++)
         {
             if (invStr[i] != "x")
             {
-                string[] str = invStr[i].Split('*');
+                string[] str = invStr[i].Split('*', 3);
                 Skill skill = JsonConvert.DeserializeObject<Skill>(str[2]);
                 if (i < skillslotlist.Length)
                 {

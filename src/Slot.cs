@@ -81,6 +81,7 @@ public class Slot : MonoBehaviour, IPointerDownHandler
             // Only one tooltip is kept per anchor, so the previous tooltip is removed first.
             // Destroy runs at the end of the frame, so the old child still counts during this
             // call.
+            tooltippposition = GameObject.Find("tooltippositionbag");
             if(tooltippposition.transform.childCount>0){
                 Destroy(tooltippposition.transform.GetChild(0).gameObject);
                 // An open AskPanel is only removed when an earlier tooltip existed. The first

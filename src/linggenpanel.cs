@@ -297,15 +297,13 @@ public class linggenpanel:Inventory
         // Busy-waits on the main thread until the read finishes.
         while (!www.isDone) { }
         str = www.text;
-        // Splitting on '*' and '-' assumes the JSON text holds neither character; a hyphen in a
-        // name or a negative number would break the record.
-        string[] allItemString = str.Split('-');//x-x-x-4*1*String
+        string[] allItemString = Item.SplitRecords(str);//x-x-x-4*1*String
         // Index i is reused as the slot index, so the record order must match slotList order.
         for (int i = 0; i < allItemString.Length - 1; i++)
         {
             if (allItemString[i] != "x")
             {
-                string[] itemInfo = allItemString[i].Split('*');
+                string[] itemInfo = allItemString[i].Split('*', 3);
                 int itemType = int.Parse(itemInfo[0]);
                 int itemAmount = int.Parse(itemInfo[1]);
                 string str2 = itemInfo[2];

@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 /// <summary>
@@ -22,6 +23,16 @@ public class ActivityTests
         Assert.Contains("身上的粮食不够了,你停止了探索。", read);
         Assert.Equal("状态:<空闲>", session.Do("show idletextplayer"));
         Assert.Contains("你来到了荒草坡。", session.Do("click -2 5"));
+
+        // Rations over two slots: ten rounds eat one ration, not one from each slot.
+        for (int i = 0; i < 100; i++)
+        {
+            session.Do("call Knapsack.StoreItem 17");
+        }
+        session.Run("click -1 5", "call MapitemUI.ontouch@探险台", "press 探险", "wait 101");
+        Assert.Equal(99, Knapsack.Instance.slotList.Where(slot => slot.transform.childCount > 0)
+            .Select(slot => slot.transform.GetChild(0).GetComponent<ItemUI>())
+            .Where(item => item.Item.Name == "干粮").Sum(item => item.Amount));
     }
 
     [Fact]

@@ -38,6 +38,11 @@ public class BagTests
         string[] names = Knapsack.Instance.slotList.TakeWhile(slot => slot.transform.childCount > 0)
             .Select(slot => slot.transform.GetChild(0).GetComponent<ItemUI>().Item.Name).ToArray();
         Assert.Equal(new[] { "新手礼包", "黑煤球", "一口浊气", "武道丹" }, names);
+
+        // A tooltip opened with the chest gives way to one bag tooltip at a time.
+        s.Run("call Controlpanel.showandhidebag", "call Controlpanel.showandhidechest", "tap Allbagpart 0",
+            "call Controlpanel.showandhidebag", "tap Allbagpart 0", "tap Allbagpart 0");
+        Assert.Equal(1, GameObject.Find("tooltippositionbag").transform.childCount);
     }
 
     [Fact]
@@ -57,6 +62,9 @@ public class BagTests
             last = s.Do("call Knapsack.StoreItem 28");
         }
         Assert.Contains("没有空的物品槽了。", last);
+        Assert.Equal(24, Knapsack.Instance.slotList.Count(slot => slot.transform.childCount > 0));
+        // Sorting a full bag leaves it as it is.
+        Knapsack.Instance.reclearbag();
         Assert.Equal(24, Knapsack.Instance.slotList.Count(slot => slot.transform.childCount > 0));
     }
 

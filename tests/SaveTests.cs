@@ -51,4 +51,20 @@ public class SaveTests
         Assert.Contains("已存！", session.Do("wait 1"));
         Assert.Contains("你来到了破茅屋。", Play.Open(1, dataDir).Do("call Controlpanel.showandhidestartpanelforload"));
     }
+
+    [Fact]
+    public void AnItemWhoseTextHoldsAHyphenOrAStarLoadsWhole()
+    {
+        string dataDir = Play.NewDataDir();
+        Session first = Play.NewGame(1, dataDir);
+        Knapsack.Instance.slotList[0].transform.GetChild(0).GetComponent<ItemUI>().Item.Description = "一-二*三";
+        first.Do("call InventoryManager.Savegame");
+        first.Do("call Controlpanel.showandhidebag");
+        string bag = first.Do("show Allbagpart");
+
+        Session second = Play.Open(1, dataDir);
+        second.Run("call Controlpanel.showandhidestartpanelforload", "call Controlpanel.showandhidebag");
+        Assert.StartsWith(bag, second.Do("show Allbagpart"));
+        Assert.Contains("一-二*三", second.Do("tap Allbagpart 0") + second.Do("show 提示信息块(Clone)"));
+    }
 }

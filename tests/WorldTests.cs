@@ -63,6 +63,9 @@ public class WorldTests
         Assert.Contains("你来到了噬金鼠洞口。", enter);
         Assert.Equal(stamina - 1, Player.Instance.currentili);
         Assert.True(Player.Instance.isinfuben);
+        // Inside, a second entry is not made and costs nothing.
+        s.Do("call Mapmanager.tomap 噬金鼠洞");
+        Assert.Equal(stamina - 1, Player.Instance.currentili);
 
         Assert.Contains("你来到了鼠道。", s.Do("click -18 -10"));
         s.Do("call MapitemUI.ontouch@鼠洞");
