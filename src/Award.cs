@@ -326,12 +326,12 @@ public class Award : MonoBehaviour {
 		clickmanager.Instance.talkfunction ("你闭关多日，终于突破了"+skillitemui.Item.Name+"的瓶颈，功法层数加一，可以继续修炼。","yellow");
 	}
 	/// <summary>
-	/// The name is read from the Item after the GameObject is scheduled for destruction. Destroy
-	/// only takes effect at the end of the frame, so the reference is still usable here.
+	/// The bag slot is emptied first, so even a full bag takes back a root that is swapped out;
+	/// the Item itself stays readable after its GameObject is gone.
 	/// </summary>
 	public void awardxishoulinggen(ItemUI itemuiget){
+		DestroyImmediate (itemuiget.gameObject);
 		linggenpanel.Instance.PutOn (itemuiget.Item);
-		Destroy (itemuiget.gameObject);
 		clickmanager.Instance.talkfunction ("你成功将"+itemuiget.Item.Name+"吸收!","yellow");
 	}
 	/// <summary>

@@ -172,12 +172,12 @@ public class CharacterPanel:Inventory
         }
     }
     /// <summary>
-    /// 脱下装备，直接放入背包
+    /// 脱下装备，直接放入背包; false when the bag has no room for it.
     /// </summary>
     /// <param name="item"></param>
-    public void PutOff(Item item)
+    public bool PutOff(Item item)
     {
-        Knapsack.Instance.StoreItem(item);
+        return Knapsack.Instance.StoreItem(item);
     }
     /// <summary>
     /// 更新人物属性文本

@@ -133,7 +133,8 @@ public class CuilianPanel : Inventory
             }
         }
 
-        if (matchedFormula != null)
+        // A product slot that holds another product takes no new one until it is taken back.
+        if (matchedFormula != null && (getitem.transform.childCount == 0 || getitem.GetItemId() == matchedFormula.ResID))
         {
             // The result is stored before the materials are spent, so a full getitem slot does not
             // stop the materials being used up.

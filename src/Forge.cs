@@ -124,7 +124,8 @@ public class Forge : Inventory
         }
 
 
-        if (resFormula != null)
+        // A product slot that holds another product takes no new one until it is taken back.
+        if (resFormula != null && (getitem.transform.childCount == 0 || getitem.GetItemId() == resFormula.ResID))
         {
 
             // The result is stored before ingredients are taken away.

@@ -62,6 +62,11 @@ public class  HechengPanel: Inventory
         if (putitem.transform.childCount > 0)
         {
             ItemUI item = putitem.transform.GetChild(0).GetComponent<ItemUI>();
+            // A product slot that holds another product takes no new one until it is taken back.
+            if (getitem.transform.childCount > 0 && getitem.GetItemId() != ((Material)item.Item).TocompleteId)
+            {
+                return;
+            }
             // Too few pieces only shows a tip and consumes nothing.
             if (item.Amount >= ((Material)item.Item).Tocompletenumber)
             {

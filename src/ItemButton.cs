@@ -58,31 +58,34 @@ public class ItemButton : MonoBehaviour
     public void txfunciton()
     {
         // Taking an item off removes its UI object here, so PutOff is responsible for creating
-        // whatever represents it afterwards.
-        CharacterPanel.Instance.PutOff(getitem.Item);
-        Destroy(getitem.gameObject);
-        Destroy(tooltipprefab);
+        // whatever represents it afterwards; a full bag refuses it and it stays on.
+        if (CharacterPanel.Instance.PutOff(getitem.Item))
+        {
+            Destroy(getitem.gameObject);
+            Destroy(tooltipprefab);
+        }
     }
     public void zbfunciton()
     {
+        // The bag slot is emptied before a swap, so even a full bag takes back what is taken off.
         if (getitem.Item is Equipment)
         {
+            DestroyImmediate(getitem.gameObject);
             CharacterPanel.Instance.PutOn(getitem.Item);
-            Destroy(getitem.gameObject);
             Destroy(tooltipprefab);
         }
 
         else if (getitem.Item is linggen)
         {
+            DestroyImmediate(getitem.gameObject);
             linggenpanel.Instance.PutOn(getitem.Item);
-            Destroy(getitem.gameObject);
             Destroy(tooltipprefab);
         }
 
         else if (getitem.Item is Pet)
         {
+            DestroyImmediate(getitem.gameObject);
             CharacterPanel.Instance.Putonpet(getitem.Item);
-            Destroy(getitem.gameObject);
             Destroy(tooltipprefab);
         }
         else if (getitem.Item is Fabao)

@@ -659,9 +659,9 @@ public class Operation : MonoBehaviour
                 Player.Instance.currentneiyuan = CharacterPanel.Instance.TernalMp;
             }
         }
-        // Healing stops itself once both HP and true qi are full. If both are already full on the
-        // first tick, it stops right away.
-        if (Player.Instance.currenthp == CharacterPanel.Instance.TernalHp && Player.Instance.currentneiyuan == CharacterPanel.Instance.TernalMp)
+        // Healing stops itself once both HP and true qi are full (or above a maximum that has since
+        // dropped). If both are already full on the first tick, it stops right away.
+        if (Player.Instance.currenthp >= CharacterPanel.Instance.TernalHp && Player.Instance.currentneiyuan >= CharacterPanel.Instance.TernalMp)
         {
             Player.Instance.state = Player.zhuantaiputong.idle;
             clickmanager.Instance.talkfunction("你的身体状体已经恢复到了巅峰。", "yellow");
@@ -753,6 +753,13 @@ public class Operation : MonoBehaviour
     /// </summary>
     public void gettuposkill()
     {
+        // The skill may have been forgotten meanwhile; the attempt ends with it.
+        if (skillitemui == null)
+        {
+            clickmanager.Instance.talkfunction("尝试突破功法仍旧没什么进展，你只得皱着眉头起身。", "green");
+            Player.Instance.state = Player.zhuantaiputong.idle;
+            return;
+        }
         int number = Random.Range(1, 21);
         if (number == 2)
         {
@@ -877,10 +884,17 @@ public class Operation : MonoBehaviour
         }
     }
     /// <summary>
-    /// Repeats every cycle until the player stops it; there is no random roll.
+    /// Repeats every cycle until the player stops it, or the skill is gone (forgotten); there is
+    /// no random roll.
     /// </summary>
     public void getxiulian()
     {
+        if (skillitemui == null)
+        {
+            clickmanager.Instance.talkfunction("你停止修炼功法了。", "green");
+            Player.Instance.state = Player.zhuantaiputong.idle;
+            return;
+        }
         Award.Instance.awardxiulian(skillitemui);
     }
 
@@ -1062,11 +1076,18 @@ public class Operation : MonoBehaviour
         }
     }
     /// <summary>
-    /// The parameter is not read; the reward uses the item stored when absorbing started. Success
-    /// is 1 in 20 and returns to idle.
+    /// The parameter is not read; the reward uses the item stored when absorbing started, and
+    /// absorbing stops once that item has left the bag (discarded or sold). Success is 1 in 20 and
+    /// returns to idle.
     /// </summary>
     public void getxishou(ItemUI itemuiget)
     {
+        if (itemui == null)
+        {
+            clickmanager.Instance.talkfunction("其中灵气太过霸道，你还没有将其吸收。", "green");
+            Player.Instance.state = Player.zhuantaiputong.idle;
+            return;
+        }
         int number = Random.Range(1, 21);
         if (number == 5)
         {

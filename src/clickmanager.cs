@@ -103,7 +103,11 @@ public class clickmanager : MonoBehaviour {
 						// Only x and y come from the tile; the player keeps its own z so it stays
 						// at its depth relative to the camera.
 						player.transform.position = new Vector3(realposition.x,realposition.y,player.transform.position.z);
-						player.GetComponent<Player>().currentpositon=new Vector3(realposition.x,realposition.y,player.transform.position.z);
+						// Inside a dungeon the saved place stays the tile the player entered from:
+						// a load has no dungeon to put the player in.
+						if (!Player.Instance.isinfuben) {
+							player.GetComponent<Player>().currentpositon=new Vector3(realposition.x,realposition.y,player.transform.position.z);
+						}
                         }
 					}
 					//防止玩家使用炼精化炁技能之类的随意移动动不动地图
@@ -555,7 +559,9 @@ public class clickmanager : MonoBehaviour {
 					Themaplooklike.GetComponent<Text>().text=string.Format("{2}-----{0}\n{1}", place.name,InventoryManager.Instance.returndescription(place.name),Themainmap.text);
 				
 				player.transform.position = new Vector3(place.transform.position.x,place.transform.position.y,player.transform.position.z);
-				player.GetComponent<Player>().currentpositon=player.transform.position;
+				if (!Player.Instance.isinfuben) {
+					player.GetComponent<Player>().currentpositon=player.transform.position;
+				}
 		}
         else
         {

@@ -88,5 +88,10 @@ public class ActivityTests
         Assert.Contains("你的身体状体已经恢复到了巅峰。", healed);
         Assert.Equal(Player.zhuantaiputong.idle, Player.Instance.state);
         Assert.Equal(300, Player.Instance.currenthp);
+
+        // Without the heart method the maximum falls below the blood; a rest still ends.
+        session.Run("call Controlpanel.showandhidegongfa", "tap skillequipslots 0", "press 卸下",
+            "call Controlpanel.showandhidegongfa", "click -2 4", "call MapitemUI.ontouch@稻草堆", "press 休息");
+        Assert.Contains("你的身体状体已经恢复到了巅峰。", session.Do("wait 25"));
     }
 }

@@ -105,6 +105,20 @@ public class BagTests
         s.Do("press 卸下");
         Assert.Equal("黑煤球\n乾坤袋\n灵空戒指", s.Do("show equipslots"));
         Assert.Contains("柴刀", s.Run("call Controlpanel.showandhidebag", "show Allbagpart"));
+
+        // With a full bag a swap still gives the old piece back, and taking one off is refused.
+        Tap(s, "柴刀");
+        s.Do("press 装备");
+        while (Knapsack.Instance.FindEmptySlotinbag() != null)
+        {
+            s.Do("call Knapsack.StoreItem 28");
+        }
+        Tap(s, "木剑");
+        s.Do("press 装备");
+        Assert.Contains("柴刀", s.Do("show Allbagpart"));
+        s.Run("call Controlpanel.showandhidebag", "tap equipslots 10");
+        Assert.Contains("没有空的物品槽了。", s.Do("press 卸下"));
+        Assert.StartsWith("木剑", s.Do("show equipslots"));
     }
 
     [Fact]

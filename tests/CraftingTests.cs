@@ -35,6 +35,13 @@ public class CraftingTests
         Put(s, "车前草", "入炉");
         s.Do("call Forge.ForgeItem");
         Assert.Equal("接命丹\n1", s.Do("show liandanmodel"));
+        // Another pill waits until the first is taken back.
+        s.Run("call Knapsack.StoreMaterial 23", "call Knapsack.StoreMaterial 15", "call Knapsack.StoreMaterial 16");
+        Put(s, "满天星", "入炉");
+        Put(s, "鱼腥草", "入炉");
+        Put(s, "车前草", "入炉");
+        s.Do("call Forge.ForgeItem");
+        Assert.Equal("满天星\n1\n鱼腥草\n1\n车前草\n1\n接命丹\n1", s.Do("show liandanmodel"));
         s.Run("tap liandanmodel 3", "press 取回", "call Controlpanel.showandhidedanglu");
         s.Do("call Controlpanel.showandhideronglu");
         Assert.Contains("这个不能放入熔炉。", Put(s, "接命丹", "熔炼"));

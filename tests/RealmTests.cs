@@ -39,6 +39,12 @@ public class RealmTests
         session.Run("click -2 4", "call MapitemUI.ontouch@草蒲团");
         session.Do("press 感悟");
         Assert.Contains("你的境界值增加了", WaitFor(session, "你的境界值增加了", 100));
+
+        // A root thrown away while it is being absorbed is not absorbed.
+        session.Run("call Operation.stopidle", "call Knapsack.StoreItem 18", "call Controlpanel.showandhidebag",
+            "tap Allbagpart 0", "press 吸收", "tap Allbagpart 0", "press 丢弃", "press 确定");
+        Assert.Contains("你还没有将其吸收。", session.Do("wait 10"));
+        Assert.Equal(Player.zhuantaiputong.idle, player.state);
     }
 
     [Fact]

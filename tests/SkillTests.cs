@@ -74,8 +74,11 @@ public class SkillTests
         Assert.Contains("当前层数:4(", tooltip);
         Assert.DoesNotContain("突破", tooltip);
 
-        session.Run("press 卸下", "tap skillslots 0", "press 遗忘", "press 确定");
+        session.Run("press 卸下", "tap skillslots 0", "press 修炼", "tap skillslots 0", "press 遗忘", "press 确定");
         Assert.Equal(string.Empty, session.Do("show skillslots"));
+        // Practice ends with the skill it was practising.
+        Assert.Contains("你停止修炼功法了。", session.Do("wait 11"));
+        Assert.Equal(Player.zhuantaiputong.idle, Player.Instance.state);
     }
 
     [Fact]

@@ -85,6 +85,12 @@ public class WorldTests
         Player.Instance.currentili = 0;
         Assert.Contains("你的体力已经为零，没有办法前去地图。", s.Do("press 钻入"));
         Assert.False(Player.Instance.isinfuben);
+
+        // A save made inside loads on the tile the player went in by.
+        Player.Instance.currentili = 1;
+        s.Run("press 钻入", "click -18 -10", "call InventoryManager.Savegame");
+        Play.Open(1, dir).Do("call Controlpanel.showandhidestartpanelforload");
+        Assert.Equal(new Vector3(7f, -4f, -0.2f), Player.Instance.currentpositon);
     }
 
     [Fact]
