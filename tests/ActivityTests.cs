@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// Job 9: the timed activities.
+/// The timed activities.
 /// </summary>
 public class ActivityTests
 {

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4, 5 and 6: the bag, equipment and using items.</summary>
+/// <summary>The bag, equipment and using items.</summary>
 public class BagTests
 {
     // Taps the bag slot that holds the named item, as the player picks it out of the bag.

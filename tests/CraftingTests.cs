@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 10: the crafting stations, the field and the two storage chests.</summary>
+/// <summary>The crafting stations, the field and the two storage chests.</summary>
 public class CraftingTests
 {
     // Taps the bag slot that holds the named item, then presses the station's button on it.

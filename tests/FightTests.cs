@@ -2,7 +2,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// Job 14: 攻击 and 切磋, the winner's flag, the corpse, the player's death and revival, and the
+/// 攻击 and 切磋, the winner's flag, the corpse, the player's death and revival, and the
 /// monsters that come back.
 /// </summary>
 public class FightTests

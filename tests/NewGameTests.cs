@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 2: a new game.
+/// A new game.
 /// </summary>
 public class NewGameTests
 {

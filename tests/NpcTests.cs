@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 13: 查看 and 互动 on a character, and the conversations of Award that the editor wired.
+/// 查看 and 互动 on a character, and the conversations of Award that the editor wired.
 /// </summary>
 public class NpcTests
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 15: the panels' toggles, BaiKe, the sliding boxes and the status lines.</summary>
+/// <summary>The panels' toggles, BaiKe, the sliding boxes and the status lines.</summary>
 public class PanelTests
 {
     static float Alpha(GameObject panel)

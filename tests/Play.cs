@@ -27,7 +27,7 @@ public static class Play
         return string.Join("\n", commands.Select(session.Do));
     }
 
-    /// <summary>A new game, as the player starts one (job 2), in a fresh data folder.</summary>
+    /// <summary>A new game, as the player starts one, in a fresh data folder.</summary>
     public static Session NewGame(int seed = 1, string dataDir = null)
     {
         Session session = Open(seed, dataDir);

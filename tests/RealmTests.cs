@@ -2,7 +2,7 @@ using System.Text;
 using Xunit;
 
 /// <summary>
-/// Job 8: spiritual roots and the realm.
+/// Spiritual roots and the realm.
 /// </summary>
 public class RealmTests
 {

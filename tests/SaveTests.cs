@@ -1,7 +1,7 @@
 using Xunit;
 
 /// <summary>
-/// Job 3: save, autosave and load in a new run.
+/// Save, autosave and load in a new run.
 /// </summary>
 public class SaveTests
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11: the shop.</summary>
+/// <summary>The shop.</summary>
 public class ShopTests
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Job 7: learning a skill from a book, equipping it, practising it to the bottleneck, breaking
+/// Learning a skill from a book, equipping it, practising it to the bottleneck, breaking
 /// through, forgetting it, and using its move in a fight.
 /// </summary>
 public class SkillTests

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 12: the world (tiles, regions, gates, dungeons, the map things, 入神/出神).</summary>
+/// <summary>The world (tiles, regions, gates, dungeons, the map things, 入神/出神).</summary>
 public class WorldTests
 {
     [Fact]
