@@ -44,7 +44,7 @@ public class CuilianPanel : Inventory
         formulaList = new List<Fomulafabao>();
 
         //1.读取Json文件
-        TextAsset t = Resources.Load<TextAsset>("Formulasfabao") as TextAsset;
+        TextAsset t = Resources.Load<TextAsset>("Formulasfabao");
         // t is null if the Formulasfabao text asset is missing from Resources, and this line then
         // throws.
         string str = t.text;

@@ -429,7 +429,7 @@ public partial class InventoryManager : MonoBehaviour
                     int kuangbao = (int)obj["kuangbao"].n;
                     int maxhp = (int)obj["maxhp"].n;
                     int maxmp = (int)obj["maxmp"].n;
-                    float attackspeed = (float)obj["attackspeed"].n;
+                    float attackspeed = obj["attackspeed"].n;
                     int canattacked = (int)obj["canattacked"].n;
                     int thejinjie = (int)obj["thejinjie"].n;
                     int dengji = (int)obj["dengji"].n;
@@ -731,7 +731,7 @@ public partial class InventoryManager : MonoBehaviour
     {
         // The int overload of Random.Range excludes the upper bound, so a is 1 to 6 and each grade
         // has a 1-in-6 chance. The default case never runs.
-        int a =(int) UnityEngine.Random.Range(1, 7);
+        int a = UnityEngine.Random.Range(1, 7);
         linggen.linggendengji te ;
         switch (a)
         {

@@ -110,7 +110,7 @@ public class ItemButton : MonoBehaviour
             Skillpanel.Instance.PutOn(getskill.Item);
             // Each learned skill gets one new button under "技能模块", labelled with the skill name
             // and given that skill's CD.
-            GameObject newButton = Instantiate(buttonforskill) as GameObject;
+            GameObject newButton = Instantiate(buttonforskill);
             newButton.transform.SetParent(GameObject.Find("技能模块").transform);
             newButton.transform.localPosition = Vector3.zero;
             newButton.GetComponentInChildren<Text>().text = getskill.Item.ZhaoshiName;
@@ -162,7 +162,7 @@ public class ItemButton : MonoBehaviour
         {
             Destroy(GameObject.Find("AskPanel(Clone)"));
         }
-        GameObject newAskPanel = Instantiate(foryichoice) as GameObject;
+        GameObject newAskPanel = Instantiate(foryichoice);
         newAskPanel.transform.SetParent(InventoryManager.Instance.tipposition.transform);
         newAskPanel.transform.localPosition = Vector3.zero;
         // Relies on the AskPanel prefab's child order: child 0 is the confirm button, child 1 the
@@ -192,7 +192,7 @@ public class ItemButton : MonoBehaviour
         {
             Destroy(GameObject.Find("AskPanel(Clone)"));
         }
-        GameObject newAskPanel = Instantiate(foryichoice) as GameObject;
+        GameObject newAskPanel = Instantiate(foryichoice);
         newAskPanel.transform.SetParent(InventoryManager.Instance.tipposition.transform);
         newAskPanel.transform.localPosition = Vector3.zero;
         // Same panel as the discard prompt, but confirm forgets the skill; the message text is

@@ -31,7 +31,7 @@ public class VendorSlot : Slot {
             }
 
             Player.Instance.Itemget = transform.GetChild(0).gameObject;
-            tooltipobj = Instantiate(tooltipprefab) as GameObject;
+            tooltipobj = Instantiate(tooltipprefab);
             tooltipobj.transform.SetParent(tooltippposition4.transform);
 
             tooltipobj.transform.localPosition = Vector3.zero;

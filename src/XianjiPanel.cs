@@ -79,7 +79,7 @@ public class XianjiPanel : Inventory
             {
                 // The integer overload of Random.Range excludes the maximum, giving 100 to 199;
                 // the result stays 100 or more as long as the offering value is not negative.
-                int addz =(int)Random.Range(100, 200);
+                int addz =Random.Range(100, 200);
 
                 // Total value is stack size times the per-unit value. Example: 3 units at 40 plus
                 // a roll of 150 makes 270, which spawns two monsters.
@@ -95,7 +95,7 @@ public class XianjiPanel : Inventory
                 {
                     // Index 0 to 4 picks a monster and the map at the same position, so both
                     // arrays need at least five entries that line up.
-                    int index = (int)Random.Range(0, 5);
+                    int index = Random.Range(0, 5);
                     reproducemonster(monsters[index], maps[index]);
                     clickmanager.Instance.talkfunction("一道妖光乍起,出现在" + judgewhere(index) + "灵台。","yellow");
                 }
@@ -103,7 +103,7 @@ public class XianjiPanel : Inventory
                 {
                     for (int i = 0; i < 2; i++)
                     {
-                        int index = (int)Random.Range(0, 5);
+                        int index = Random.Range(0, 5);
                         reproducemonster(monsters[index], maps[index]);
                         clickmanager.Instance.talkfunction("一道妖光乍起,出现在" + judgewhere(index) + "灵台。", "yellow");
                     }
@@ -113,7 +113,7 @@ public class XianjiPanel : Inventory
                 {
                     for (int i = 0; i < 3; i++)
                     {
-                        int index = (int)Random.Range(0,5);
+                        int index = Random.Range(0,5);
                         reproducemonster(monsters[index],maps[index]);
                         clickmanager.Instance.talkfunction("一道妖光乍起,出现在" + judgewhere(index) + "灵台。", "yellow");
                     }
@@ -123,7 +123,7 @@ public class XianjiPanel : Inventory
                 {
                     for (int i = 0; i < 4; i++)
                     {
-                        int index = (int)Random.Range(0, 5);
+                        int index = Random.Range(0, 5);
                         reproducemonster(monsters[index], maps[index]);
                         clickmanager.Instance.talkfunction("一道妖光乍起,出现在" + judgewhere(index) + "灵台。", "yellow");
                     }
@@ -132,7 +132,7 @@ public class XianjiPanel : Inventory
                 {
                     for (int i = 0; i < 5; i++)
                     {
-                        int index = (int)Random.Range(0, 5);
+                        int index = Random.Range(0, 5);
                         reproducemonster(monsters[index], maps[index]);
                         clickmanager.Instance.talkfunction("一道妖光乍起,出现在" + judgewhere(index) + "灵台。", "yellow");
                     }
