@@ -98,8 +98,7 @@ public class Award : MonoBehaviour {
 	/// </summary>
 	public Item awardequipment(int dengji,int chance){
 		int newchance = chance + Player.Instance.basicmingwu;
-		Item ieuqiment = RandomEquipment.Instance.getEquipment (dengji,newchance);
-		return ieuqiment;
+		return RandomEquipment.Instance.getEquipment (dengji,newchance);
 	}
 	/// <summary>
 	/// Picks one entry uniformly. The array must not be empty, because Range(0,0) returns 0 and

@@ -241,15 +241,14 @@ public class CharacterPanel:Inventory
 			if (item1.transform.childCount > 0) {
 				Skill skill = item1.transform.GetChild(0).GetComponent<SkilitemUI>().Item;
 				if (skill != null) {
-					Skill dasdas = skill;
-					strength = strength + dasdas.Jingli;
-					dexterity = dexterity + dasdas.Lingdong;
-					accuracy = accuracy + dasdas.Jingzhun;
-					defense = defense + dasdas.Huti;
-					block = block + dasdas.Gedang;
-					crit = crit + dasdas.Kuangbao;
-					maxhp=maxhp+dasdas.Hp;
-					maxneiyuan=maxneiyuan+dasdas.Mp;
+					strength = strength + skill.Jingli;
+					dexterity = dexterity + skill.Lingdong;
+					accuracy = accuracy + skill.Jingzhun;
+					defense = defense + skill.Huti;
+					block = block + skill.Gedang;
+					crit = crit + skill.Kuangbao;
+					maxhp=maxhp+skill.Hp;
+					maxneiyuan=maxneiyuan+skill.Mp;
 					
 				}
 

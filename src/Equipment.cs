@@ -229,7 +229,6 @@ public class Equipment : Item {
 		
 		// Format indices do not follow argument order: {3} is the grade, {5} is the daohan sum and
 		// {4} is the unique-item marker, which is empty when Isspecial is not 1.
-		string text = string.Format("{0}\n品级:{3}\t\t\t道行加成:{5}\n类型:{1}\n{2}\n{4}", baseText,type,returnshuxing(),levelpj,teshu,daohan());
-		return text;
+		return string.Format("{0}\n品级:{3}\t\t\t道行加成:{5}\n类型:{1}\n{2}\n{4}", baseText,type,returnshuxing(),levelpj,teshu,daohan());
 	}
 }

@@ -95,8 +95,7 @@ public class Fabao:Item {
         }
         // returnshuxing is evaluated before Nextfabaosuipian is read, because format arguments are
         // evaluated left to right, so {4} shows the fresh value.
-        string newstring = string.Format("{0}\n品级:{1}\n等级:{3}\n下等级需要法宝碎片:{4}\n{2}", temp,pinji,returnshuxing(),Dengji,Nextfabaosuipian);
-        return newstring;
+        return string.Format("{0}\n品级:{1}\n等级:{3}\n下等级需要法宝碎片:{4}\n{2}", temp,pinji,returnshuxing(),Dengji,Nextfabaosuipian);
     }
     /// <summary>
     /// Enum order differs from the display order in the switch above; the names, not the values,

@@ -106,8 +106,7 @@ public partial class InventoryManager : MonoBehaviour
     {
         // This goes through Instance, not this, so it searches the registered manager's list even
         // when called on another copy.
-        Item item = Instance.GetItemById(id);
-        return item;
+        return Instance.GetItemById(id);
     }
 
 

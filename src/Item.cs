@@ -91,8 +91,7 @@ public class Item
                 color = "red";
                 break;
         }
-        string text = string.Format("<color={0}>{1}</color>\n<color=yellow>{2}</color>\n<color=green>购买价格:{3}\t\t出售价格:{4}</color>", color, Name, Description, BuyPrice, SellPrice);
-        return text;
+        return string.Format("<color={0}>{1}</color>\n<color=yellow>{2}</color>\n<color=green>购买价格:{3}\t\t出售价格:{4}</color>", color, Name, Description, BuyPrice, SellPrice);
     }
 
     /// <summary>

@@ -87,8 +87,7 @@ public class Material : Item
         {
             desString += "\n需要合成份数:" + Tocompletenumber + "\n合成物:" + gethechengitemname();
         }
-        string toolTipText = item + "\n" + typeString + "\n" + desString;
-        return toolTipText;
+        return item + "\n" + typeString + "\n" + desString;
     }
 
 }

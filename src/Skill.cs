@@ -277,9 +277,8 @@ public class Skill : Item {
                 break;
         }
         // Placeholder order differs from argument order: {11} is the tier label, {2} the color.
-        string newstring = string.Format("<color={2}>{0}</color>\n品级:{11}\n<color=yellow>{1}</color>\n<color=white>功法类型：{3}\n最大层数:{5}\t\t\t当前层数:{6}({7}/{8})\n{4}\n</color><color=yellow>{9}:{10}</color>"
+        return string.Format("<color={2}>{0}</color>\n品级:{11}\n<color=yellow>{1}</color>\n<color=white>功法类型：{3}\n最大层数:{5}\t\t\t当前层数:{6}({7}/{8})\n{4}\n</color><color=yellow>{9}:{10}</color>"
             , Name,Description,colorstring,skilltypestring,tempshuxing,MAXcengshu,Currentcengshu,CurrentExp,NextcengExp,ZhaoshiName,Zhaoshides+"冷却时间:"+CD+"s。",levelstring);
-        return newstring;
     }
     
 

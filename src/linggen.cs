@@ -232,8 +232,7 @@ public class linggen : Item
                 temp = "(已充盈)";
             }
             string tempbegin = base.GetToolTipText();
-            string newstring = string.Format("{0}\n<color=blue>灵气充盈度:({2}/{3}){4}\n{1}</color>", tempbegin,returnshuxing(),CurrentExp,NextnianExp,temp);
-            return newstring;
+            return string.Format("{0}\n<color=blue>灵气充盈度:({2}/{3}){4}\n{1}</color>", tempbegin,returnshuxing(),CurrentExp,NextnianExp,temp);
         }
     }
   

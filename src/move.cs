@@ -160,8 +160,7 @@ public class move : MonoBehaviour
     }
   string judgename(string name)
     {
-        string mytext= InventoryManager.Instance.returndescription(name);
-        return mytext;
+        return InventoryManager.Instance.returndescription(name);
 
 
 
