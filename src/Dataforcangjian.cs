@@ -39,9 +39,9 @@ public class Dataforcangjian : MonoBehaviour
             {
                 // On failure the drain is current hp plus one, so hp always ends at -1; no death
                 // handling runs here.
-                int number1 = Player.Instance.currenthp + 1;
-                clickmanager.Instance.talkfunction("魔剑将你反噬，吸取了你"+  number1+ "的气血。", "red");
-                Player.Instance.currenthp = Player.Instance.currenthp - number1;
+                int shanghai = Player.Instance.currenthp + 1;
+                clickmanager.Instance.talkfunction("魔剑将你反噬，吸取了你"+  shanghai+ "的气血。", "red");
+                Player.Instance.currenthp = Player.Instance.currenthp - shanghai;
             }
         }
         else

@@ -155,8 +155,8 @@ public partial class InventoryManager : MonoBehaviour
             int sellprice = (int)obj["sellPrice"].n;
             int planttime = (int)obj["planttime"].n;
             int achievementid = (int)obj["achievementid"].n;
-            Seed thenewmaterial = new Seed(id, name, type, quality, description, capacity, price, sellprice, planttime, achievementid);
-            seedlist.Add(thenewmaterial);
+            Seed thenewseed = new Seed(id, name, type, quality, description, capacity, price, sellprice, planttime, achievementid);
+            seedlist.Add(thenewseed);
         }
         Debug.Log("种子解析完毕！");
     }
@@ -290,11 +290,10 @@ public partial class InventoryManager : MonoBehaviour
                     int shuxing6 = (int)obj["kuangbao"].n;
                     int shuxing7 = (int)obj["content"].n;
                     // The grade (dengji) is rolled at random, not read from the JSON. Only the
-                    // category (leixing) comes from data. Note the variable names are the reverse
-                    // of their enum types.
-                    linggen.linggendengji theleixing =randomlinggendengji();
-                    linggen.linggenleixing thedengji = (linggen.linggenleixing)System.Enum.Parse(typeof(linggen.linggenleixing), obj["leixing"].str);
-                    thenewitem = new linggen(id, name, type, quality, description, capacity, price, sellprice, shuxing1, shuxing2, shuxing3, shuxing4, shuxing5, shuxing6, theleixing, thedengji,shuxing7);
+                    // category (leixing) comes from data.
+                    linggen.linggendengji thedengji =randomlinggendengji();
+                    linggen.linggenleixing theleixing = (linggen.linggenleixing)System.Enum.Parse(typeof(linggen.linggenleixing), obj["leixing"].str);
+                    thenewitem = new linggen(id, name, type, quality, description, capacity, price, sellprice, shuxing1, shuxing2, shuxing3, shuxing4, shuxing5, shuxing6, thedengji, theleixing,shuxing7);
                     break;
                 case Item.ItemType.Pet:
                     int addwudao = (int)obj["wudao"].n;

@@ -10,7 +10,7 @@ public class ItemButton : MonoBehaviour
     public GameObject buttonforskill;
     //脚本内部确定的东西
     private SkilitemUI getskill;
-    private GameObject tooltipprefab;
+    private GameObject tooltipobj;
     private Player player;
 
     public GameObject foryichoice;
@@ -25,7 +25,7 @@ public class ItemButton : MonoBehaviour
     {
         // Looked up again every frame, so the handlers below destroy whichever tooltip instance is
         // open at the moment of the click.
-        tooltipprefab = GameObject.Find("提示信息块(Clone)");
+        tooltipobj = GameObject.Find("提示信息块(Clone)");
     }
     public void getfunction(ItemUI item)
     {
@@ -47,7 +47,7 @@ public class ItemButton : MonoBehaviour
         // breaks this call without a compile error.
         Vendor.Instance.SendMessage("SellItem1", getitem);
         Destroy(getitem.gameObject);
-        Destroy(tooltipprefab);
+        Destroy(tooltipobj);
     }
     public void gmfunction()
     {
@@ -62,7 +62,7 @@ public class ItemButton : MonoBehaviour
         if (CharacterPanel.Instance.PutOff(getitem.Item))
         {
             Destroy(getitem.gameObject);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
         }
     }
     public void zbfunciton()
@@ -72,21 +72,21 @@ public class ItemButton : MonoBehaviour
         {
             DestroyImmediate(getitem.gameObject);
             CharacterPanel.Instance.PutOn(getitem.Item);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
         }
 
         else if (getitem.Item is linggen)
         {
             DestroyImmediate(getitem.gameObject);
             linggenpanel.Instance.PutOn(getitem.Item);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
         }
 
         else if (getitem.Item is Pet)
         {
             DestroyImmediate(getitem.gameObject);
             CharacterPanel.Instance.Putonpet(getitem.Item);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
         }
         else if (getitem.Item is Fabao)
         {
@@ -95,7 +95,7 @@ public class ItemButton : MonoBehaviour
             if (CharacterPanel.Instance.Putonfabao(getitem.Item) == true)
             {
                 Destroy(getitem.gameObject);
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
 
             }
             getitem.gameObject.GetComponent<fabaofunction>().judgename(getitem.Item.Name);
@@ -125,7 +125,7 @@ public class ItemButton : MonoBehaviour
             // Destroy takes effect at the end of the frame, so getskill.Item can still be passed
             // to the two Skillpanel calls that follow.
             Destroy(getskill.gameObject);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
             Skillpanel.Instance.setskillbuttonforxinfa(getskill.Item);
             Skillpanel.Instance.setskillbuttonforqinggong(getskill.Item);
 
@@ -147,7 +147,7 @@ public class ItemButton : MonoBehaviour
                 }
             }
             Destroy(getskill.gameObject);
-            Destroy(tooltipprefab);
+            Destroy(tooltipobj);
             Skillpanel.Instance.recyclexinfa(getskill.Item);
         }
     }
@@ -182,7 +182,7 @@ public class ItemButton : MonoBehaviour
         // The name is read after Destroy was requested; this works because the object is only
         // removed at the end of the frame.
         clickmanager.Instance.talkfunction("你丢弃了" + getitem.Item.Name + ".", "green");
-        Destroy(tooltipprefab);
+        Destroy(tooltipobj);
         Destroy(GameObject.Find("AskPanel(Clone)"));
     }
 
@@ -211,7 +211,7 @@ public class ItemButton : MonoBehaviour
     public void ywfunction()
     {
         Destroy(getskill.gameObject);
-        Destroy(tooltipprefab);
+        Destroy(tooltipobj);
         Destroy(GameObject.Find("AskPanel(Clone)"));
     }
 
@@ -293,7 +293,7 @@ public class ItemButton : MonoBehaviour
 
 
                 Destroy(getitem.gameObject);
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
 
             }
             else
@@ -308,7 +308,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
 
                 }
                 else
@@ -344,7 +344,7 @@ public class ItemButton : MonoBehaviour
 
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
                 Debug.Log("没有位置。");
 
@@ -358,7 +358,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                     Debug.Log("放入。");
                 }
                 else
@@ -394,7 +394,7 @@ public class ItemButton : MonoBehaviour
 
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
                 Debug.Log("没有位置。");
 
@@ -408,7 +408,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                     Debug.Log("放入。");
                 }
                 else
@@ -444,7 +444,7 @@ public class ItemButton : MonoBehaviour
 
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
 
             }
@@ -457,7 +457,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
 
 
                 }
@@ -495,7 +495,7 @@ public class ItemButton : MonoBehaviour
 
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
 
             }
@@ -508,7 +508,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                 }
                 else
                 {
@@ -543,7 +543,7 @@ public class ItemButton : MonoBehaviour
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
 
             }
@@ -556,7 +556,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                 }
                 else
                 {
@@ -587,7 +587,7 @@ public class ItemButton : MonoBehaviour
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
 
             }
@@ -600,7 +600,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                 }
                 else
                 {
@@ -632,7 +632,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.localPosition = Vector3.zero;
                     getitem.Setitemplant();
 
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                 }
                 else if (getitem.Amount > 1)
                 {
@@ -676,7 +676,7 @@ public class ItemButton : MonoBehaviour
                 newslot.gameObject.transform.GetChild(0).GetComponent<ItemUI>().AddAmountTo(getitem.Amount);
 
 
-                Destroy(tooltipprefab);
+                Destroy(tooltipobj);
                 Destroy(getitem.gameObject);
 
             }
@@ -689,7 +689,7 @@ public class ItemButton : MonoBehaviour
                     getitem.gameObject.transform.SetParent(slotforintor.gameObject.transform);
                     getitem.gameObject.transform.localScale = Vector3.one;
                     getitem.gameObject.transform.localPosition = Vector3.zero;
-                    Destroy(tooltipprefab);
+                    Destroy(tooltipobj);
                 }
                 else
                 {

@@ -12,7 +12,7 @@ public class Operation : MonoBehaviour
     /// starts or stops, so time left over from the last activity counts toward the first cycle of
     /// the next one.
     /// </summary>
-    float operationindex;
+    float operationtime;
     float adventruetime = 10f;
     float digtime = 10f;
     float worktime = 10f;
@@ -197,18 +197,18 @@ public class Operation : MonoBehaviour
     {
         if (judgementfood() != 0)
         {
-            operationindex = operationindex + Time.deltaTime;
+            operationtime = operationtime + Time.deltaTime;
             tiptime += Time.deltaTime;
             if (tiptime >= 3f)
             {
                 clickmanager.Instance.talkfunction(string.Format("你四处查看，在{0}周边的野外进行游历。",Maintitletext.text), "green");
                 tiptime = 0f;
             }
-            if (operationindex >= adventruetime)
+            if (operationtime >= adventruetime)
             {
                 // Award first and consume afterwards, so the final ration still earns the reward
                 // for the cycle it paid for.
-                operationindex = 0f;
+                operationtime = 0f;
                 judgeaward();
                 foodreduce();
             }
@@ -325,16 +325,16 @@ public class Operation : MonoBehaviour
     }
     public void indigore()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你挥汗如雨，又是一锄头下去，似乎碰到了什么东西。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= digtime)
+        if (operationtime >= digtime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getore();
         }
     }
@@ -379,7 +379,7 @@ public class Operation : MonoBehaviour
     }
     public void inwork()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
@@ -394,9 +394,9 @@ public class Operation : MonoBehaviour
             clickmanager.Instance.talkfunction("你忙忙碌碌，累的满头大汗。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= worktime)
+        if (operationtime >= worktime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             // Counts completed 10 s work cycles. For example, 35 s of work gives 3 and the extra 5
             // s is kept in the shared timer.
             MissionData.Instance.missiondic["worktime"] = MissionData.Instance.missiondic["worktime"] + 1;
@@ -431,16 +431,16 @@ public class Operation : MonoBehaviour
     }
     public void incollectherb()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你似乎发现了一株不一样的植物，光彩与一般植物不同，你连忙细细辨认。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= collectherbtime)
+        if (operationtime >= collectherbtime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getherb();
         }
     }
@@ -487,16 +487,16 @@ public class Operation : MonoBehaviour
     }
     public void infish()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("浮标一沉一浮，好像有鱼上钩了。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= fishtime)
+        if (operationtime >= fishtime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getfish();
         }
     }
@@ -536,16 +536,16 @@ public class Operation : MonoBehaviour
     }
     public void inhunt()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你将猎弓对准一头正在食草的野兽，弓箭一触即发。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= hunttime)
+        if (operationtime >= hunttime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             gethunt();
         }
     }
@@ -585,16 +585,16 @@ public class Operation : MonoBehaviour
     }
     public void intuna()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("天地灵气朝你慢慢汇集。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= tunatime)
+        if (operationtime >= tunatime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             gettuna();
         }
     }
@@ -626,10 +626,10 @@ public class Operation : MonoBehaviour
     /// </summary>
     public void inrecover()
     {
-        operationindex = operationindex + Time.deltaTime;
-        if (operationindex >= recovertime)
+        operationtime = operationtime + Time.deltaTime;
+        if (operationtime >= recovertime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getrecover();
         }
     }
@@ -685,16 +685,16 @@ public class Operation : MonoBehaviour
     }
     public void inganwu()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你苦思武道之途，若有所悟。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= ganwutime)
+        if (operationtime >= ganwutime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getganwu();
         }
     }
@@ -734,16 +734,16 @@ public class Operation : MonoBehaviour
     }
     public void intuposkill()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你苦思冥想，想要参破这瓶颈。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= tuposkilltime)
+        if (operationtime >= tuposkilltime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             gettuposkill();
         }
     }
@@ -791,16 +791,16 @@ public class Operation : MonoBehaviour
     }
     public void inlianhua()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("灵气飞速消耗，增强你的灵根。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= lianhuatime)
+        if (operationtime >= lianhuatime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getlianhua();
         }
     }
@@ -832,16 +832,16 @@ public class Operation : MonoBehaviour
     }
     public void indantian()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("灵气逐渐消耗，渐渐填满丹田。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= dantiantime)
+        if (operationtime >= dantiantime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getdantian();
         }
     }
@@ -870,16 +870,16 @@ public class Operation : MonoBehaviour
     }
     public void inxiulian()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你加深了对功法的领悟。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= xiuliantime)
+        if (operationtime >= xiuliantime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getxiulian();
         }
     }
@@ -919,16 +919,16 @@ public class Operation : MonoBehaviour
     }
     public void inshengji()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你将全身灵气流转，反复冲击丹田。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= shengjitime)
+        if (operationtime >= shengjitime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getshengji();
         }
     }
@@ -1062,16 +1062,16 @@ public class Operation : MonoBehaviour
     }
     public void inxishou()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 3f)
         {
             clickmanager.Instance.talkfunction("你闭目凝神，想要与其感应。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= xishoutime)
+        if (operationtime >= xishoutime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getxishou(itemui);
         }
     }
@@ -1128,16 +1128,16 @@ public class Operation : MonoBehaviour
     }
     public void inlingwu()
     {
-        operationindex = operationindex + Time.deltaTime;
+        operationtime = operationtime + Time.deltaTime;
         tiptime += Time.deltaTime;
         if (tiptime >= 5f)
         {
             clickmanager.Instance.talkfunction("你心中默默推算这功法的演变，想要领悟其真谛。", "green");
             tiptime = 0f;
         }
-        if (operationindex >= lingwutime)
+        if (operationtime >= lingwutime)
         {
-            operationindex = 0f;
+            operationtime = 0f;
             getlingwu();
         }
     }

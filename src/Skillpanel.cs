@@ -116,22 +116,22 @@ public class Skillpanel : MonoBehaviour
         if (slotget.transform.childCount > 0)
         {
             SkilitemUI olditemui = slotget.transform.GetChild(0).GetComponent<SkilitemUI>();
-            Skill skill2 = olditemui.Item;
+            Skill oldskill = olditemui.Item;
             olditemui.SetItem(skill);
             foreach (Transform child in GameObject.Find("技能模块").transform)
             {
-                if (child.GetComponentInChildren<Text>().text == skill2.ZhaoshiName)
+                if (child.GetComponentInChildren<Text>().text == oldskill.ZhaoshiName)
                 {
                     Destroy(child.gameObject);
                 }
             }
             // A skill of the same type gives back what the old one gave, so only another type
             // takes it away.
-            if (skill2.Theskilltype != skill.Theskilltype)
+            if (oldskill.Theskilltype != skill.Theskilltype)
             {
-                recyclexinfa(skill2);
+                recyclexinfa(oldskill);
             }
-            storeskill(skill2);
+            storeskill(oldskill);
         }
         else
         {

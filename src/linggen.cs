@@ -189,7 +189,7 @@ public class linggen : Item
         if (Leixing != linggenleixing.Qi)
         {
             string temp = base.GetToolTipText();
-            string refmat = Currentnianfeng.ToString();
+            string refnianfeng = Currentnianfeng.ToString();
             string refleixin = string.Empty;
             switch (Leixing)
             {
@@ -214,8 +214,7 @@ public class linggen : Item
             }
             // Placeholders are out of order on purpose: {4}/{5} show exp over threshold and {2}
             // holds the stat list.
-            string newstring = string.Format("{0}\n<color=blue>灵根年份：{1}({4}/{5})\n灵根类型:{3}\n{2}</color>", temp,refmat,returnshuxing(),refleixin,CurrentExp,NextnianExp);
-            return newstring;
+            return string.Format("{0}\n<color=blue>灵根年份：{1}({4}/{5})\n灵根类型:{3}\n{2}</color>", temp,refnianfeng,returnshuxing(),refleixin,CurrentExp,NextnianExp);
         }
         else
         {

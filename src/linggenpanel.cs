@@ -306,37 +306,37 @@ public class linggenpanel:Inventory
                 string[] itemInfo = allItemString[i].Split('*', 3);
                 int itemType = int.Parse(itemInfo[0]);
                 int itemAmount = int.Parse(itemInfo[1]);
-                string str2 = itemInfo[2];
+                string jsonString = itemInfo[2];
                 // Stays a plain Item if the type code is unknown.
                 Item item = new Item();
                 switch (itemType)
                 {
                     case 1:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Consumable>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Consumable>(jsonString);
                         break;
                     case 2:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Equipment>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Equipment>(jsonString);
                         break;
                     case 3:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Material>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Material>(jsonString);
                         break;
                     case 4:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<linggen>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<linggen>(jsonString);
                         break;
                     case 5:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Skill>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Skill>(jsonString);
                         break;
                     case 6:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Seed>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Seed>(jsonString);
                         break;
                     case 7:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Book>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Book>(jsonString);
                         break;
                     case 8:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Pet>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Pet>(jsonString);
                         break;
                     case 9:
-                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Fabao>(str2);
+                        item = Newtonsoft.Json.JsonConvert.DeserializeObject<Fabao>(jsonString);
                         break;
 
                 }

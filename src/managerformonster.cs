@@ -11,7 +11,7 @@ public class managerformonster : MonoBehaviour
     public int currentmonsternumber;
     public GameObject[] maphavemonster;
     public GameObject[] monsterlist;
-    private float index = 0;
+    private float timer = 0;
     public bool canreproduce = true;
 
 
@@ -50,11 +50,11 @@ public class managerformonster : MonoBehaviour
         // The timer stops once canreproduce is false, but the spawn test below runs every frame
         // regardless.
         if(canreproduce)
-        index = index + Time.deltaTime;
-        if (index > 5 && currentmonsternumber < maxmonsternumber)
+        timer = timer + Time.deltaTime;
+        if (timer > 5 && currentmonsternumber < maxmonsternumber)
         {
             this.putmonster();
-            index = 0;
+            timer = 0;
         }
     }
 }

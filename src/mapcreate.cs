@@ -47,9 +47,9 @@ public class mapcreate : MonoBehaviour
     /// </summary>
     Vector3 OrderPosition()
     {
-        Vector3 randomPosition = gridPosition[0];
+        Vector3 firstPosition = gridPosition[0];
         gridPosition.RemoveAt(0);
-        return randomPosition;
+        return firstPosition;
     }
     void instantemap()
     {
