@@ -4,7 +4,7 @@ using System;
 using UnityEngine.UI;
 
 
-public partial class InventoryManager : MonoBehaviour
+public class InventoryManager : MonoBehaviour
 {
     /// <summary>
     /// Cached instance. It is not set in Awake, so the first read of Instance fills it.
